@@ -1,0 +1,36 @@
+namespace CmdSetApi.SampleHandler
+{
+    /// <summary>
+    /// Status flags for the heating axis, unpacked from one bitfield. Bit 4 of that field is not
+    /// read, so IsMoving comes from bit 5.
+    /// </summary>
+    public class StatHeatBF
+    {
+
+        public StatHeatBF(bool axisError, bool homingError, bool isInstalled, bool isMotorized, bool isMoving, bool hasHomed, bool inHomePosition)
+        {
+            AxisError = axisError;
+            HomingError = homingError;
+            IsInstalled = isInstalled;
+            IsMotorized = isMotorized;
+            IsMoving = isMoving;
+            HasHomed = hasHomed;
+            InHomePosition = inHomePosition;
+        }
+
+        public bool AxisError { get; set; }
+
+        public bool HomingError { get; set; }
+
+        public bool IsInstalled { get; set; }
+
+        public bool IsMotorized { get; set; }
+
+        public bool IsMoving { get; set; }
+
+        public bool HasHomed { get; set; }
+
+        public bool InHomePosition { get; set; }
+
+    } // class StatHeatBF
+} // namespace CmdSetApi.SampleHandler

@@ -1,0 +1,895 @@
+using System;
+using System.Collections.Generic;
+
+namespace CmdSetApi.ScriptExecutor
+{
+        public class ScriptExecutorNabtoDriver
+        {
+
+            public ScriptExecutorNabtoDriver()
+            {
+            }
+
+            /// <summary>
+            /// Builds the body of a request as a JSON fragment. The result starts with ", " and
+            /// ends with " ]}}", so the caller must supply the opening part of the object,
+            /// including the two braces that this fragment closes. Changing either end breaks the
+            /// join with that prefix.
+            /// </summary>
+            public string CreateJsonRequestString(int cmdNum, string cmdName, List<NabtoCmdParam> parameters, List<NabtoCmdParam> rParameters)
+            {
+                    // For example, add(NABTO, 1, 2) yields: , "cmdNum":2, "cmdName":"add",
+                    // "params": [ {"name":"VarNum", "value":"1", "type":T, "isBinary":0},
+                    // {"name":"VarNum2", "value":"2", "type":T, "isBinary":0}], "rParams": [ ]}}.
+                    // Here T is the integer value of CmdParamTypes.UINT8.
+                    string reqString = ", \"cmdNum\":" + cmdNum;
+                    reqString += ", \"cmdName\":\"" + cmdName + "\"";
+                    reqString += ", \"params\": [ ";
+                    // An empty list still gives a valid empty array, "[ ]".
+                    for (int i = 0; i < parameters.Count; ++i)
+                    {
+                            NabtoCmdParam para = parameters[i];
+                            reqString += "{\"name\":\"" + para.Name + "\", \"value\":";
+                            // The value is always written as a JSON string, even for numeric
+                            // types. The numeric "type" field tells the receiver how to interpret
+                            // it. Name and value are inserted as they are.
+                            reqString += "\"" + para.Value + "\", \"type\":" + (int) para.Type + ", \"isBinary\":" + (para.IsBinary ? "1" : "0") + "}";
+                            // The separator goes only between elements, so there is no trailing
+                            // comma after the last one.
+                            if (i < (parameters.Count - 1))
+                            {
+                                    reqString += ", ";
+                            }
+                    }
+                    reqString += "], \"rParams\": [";
+                    // Return parameters carry only a name, type and binary flag, never a value.
+                    // They describe what the device should send back.
+                    for (int i=0; i<rParameters.Count; ++i)
+                    {
+                            NabtoCmdParam r = rParameters[i];
+                            reqString += "{\"name\":\"" + r.Name + "\", \"type\":" + (int) r.Type + ", \"isBinary\":" + (r.IsBinary ? "1" : "0") + "}";
+
+                            if (i < (rParameters.Count - 1))
+                            {
+                                    reqString += ", ";
+                            }
+                    }
+
+                    reqString += " ]}}";
+
+                    return reqString;
+            }
+
+            /// <summary>
+            /// Builds a serial line: the command number, then each parameter value in list order,
+            /// separated by commas and ended by a newline. For example, add(SERIAL, 1, 2) gives
+            /// "2,1,2\n". Names, types and return parameters are not sent, so the receiver relies
+            /// on position alone. The order in which parameters are added is therefore part of the
+            /// protocol.
+            /// </summary>
+            public string CreateSerialRequestString(int cmdNum, List<NabtoCmdParam> parameters)
+            {
+                    // With no parameters the line is just the number, for example "29\n" for ret.
+                    string reqString = cmdNum.ToString();
+                    foreach (NabtoCmdParam p in parameters)
+                    {
+                            reqString += "," + p.Value;
+                    }
+
+                    reqString += "\n";
+                    return reqString;
+            }
+
+
+            /// <summary>
+            /// Each command method below follows the same pattern. It builds the ordered parameter
+            /// list and any expected return parameters, then encodes them for the chosen channel.
+            /// The command number passed to the builder must match the one the device expects, and
+            /// the same number is used on both channels. Any CommType other than NABTO or SERIAL
+            /// returns the text "Invalid CommType" rather than throwing. Callers can only tell this
+            /// apart from a real request by comparing the string.
+            /// </summary>
+            public string add(CommType commType, byte VarNum, byte VarNum2)
+            {
+                  // Parameter order here is the wire order on the serial link.
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum2", VarNum2.ToString(), CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(2, "add", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(2, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            /// <summary>
+            /// Constant variant: the second operand is a signed 32-bit value sent as decimal text,
+            /// so negative numbers appear with a leading minus sign.
+            /// </summary>
+            public string addc(CommType commType, byte VarNum, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(3, "addc", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(3, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string And(CommType commType, byte VarNum, byte VarNum2)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum2", VarNum2.ToString(), CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(36, "And", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(36, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string Andc(CommType commType, byte VarNum, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(37, "Andc", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(37, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            /// <summary>
+            /// Command numbers from 1035 upward are used by the label and three-argument call
+            /// commands. The others use small numbers.
+            /// </summary>
+            public string ApplyLabel(CommType commType, byte LabelIndex)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("LabelIndex", LabelIndex.ToString(), CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(1035, "ApplyLabel", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(1035, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            /// <summary>
+            /// The paramLength enum is sent as its underlying integer. Its numeric values, not its
+            /// names, must match what the device expects.
+            /// </summary>
+            public string call(CommType commType, UInt16 ParamPos, paramLengthEnum paramLength, byte VarNum)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("ParamPos", ParamPos.ToString(), CmdParamTypes.UINT16, false));
+                  // The cast to int makes the numeric value be sent rather than the enum's name,
+                  // which ToString would produce.
+                  cmdParameters.Add(new NabtoCmdParam("paramLength", ((int) paramLength).ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(16, "call", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(16, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            /// <summary>
+            /// Sends two triples of position, length and variable, in that order. On the serial
+            /// link the six values are positional.
+            /// </summary>
+            public string call2(CommType commType, UInt16 ParamPos, paramLengthEnum paramLength, byte VarNum, UInt16 ParamPos2, paramLength2Enum paramLength2, byte VarNum2)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("ParamPos", ParamPos.ToString(), CmdParamTypes.UINT16, false));
+                  cmdParameters.Add(new NabtoCmdParam("paramLength", ((int) paramLength).ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("ParamPos2", ParamPos2.ToString(), CmdParamTypes.UINT16, false));
+                  cmdParameters.Add(new NabtoCmdParam("paramLength2", ((int) paramLength2).ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum2", VarNum2.ToString(), CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(18, "call2", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(18, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            /// <summary>
+            /// Sends three triples of position, length and variable, in that order. Unlike call and
+            /// call2, it uses command number 1039.
+            /// </summary>
+            public string call3(CommType commType, UInt16 ParamPos, paramLengthEnum paramLength, byte VarNum, UInt16 ParamPos2, paramLength2Enum paramLength2, byte VarNum2, UInt16 ParamPos3, paramLength3Enum paramLength3, byte VarNum3)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("ParamPos", ParamPos.ToString(), CmdParamTypes.UINT16, false));
+                  cmdParameters.Add(new NabtoCmdParam("paramLength", ((int) paramLength).ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("ParamPos2", ParamPos2.ToString(), CmdParamTypes.UINT16, false));
+                  cmdParameters.Add(new NabtoCmdParam("paramLength2", ((int) paramLength2).ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum2", VarNum2.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("ParamPos3", ParamPos3.ToString(), CmdParamTypes.UINT16, false));
+                  cmdParameters.Add(new NabtoCmdParam("paramLength3", ((int) paramLength3).ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum3", VarNum3.ToString(), CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(1039, "call3", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(1039, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            /// <summary>
+            /// The text is sent unchanged as an ARRAY_UINT8 value. On the serial link, a comma
+            /// inside it would appear as extra fields.
+            /// </summary>
+            public string Comment(CommType commType, string CommentTxt)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("CommentTxt", CommentTxt, CmdParamTypes.ARRAY_UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(34, "Comment", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(34, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string eq(CommType commType, byte VarNum, byte VarNum2)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum2", VarNum2.ToString(), CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(10, "eq", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(10, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string eqc(CommType commType, byte VarNum, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(11, "eqc", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(11, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string GetLabel(CommType commType, byte LabelIndex)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("LabelIndex", LabelIndex.ToString(), CmdParamTypes.UINT8, false));
+                  // The expected label text is declared here as a return parameter. The serial
+                  // encoding drops it and sends only "1036,<index>\n".
+                  returnParameters.Add(new NabtoCmdParam("rLabelText", CmdParamTypes.ARRAY_UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(1036, "GetLabel", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(1036, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string GetNumLabels(CommType commType)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  // This command has no input parameters, so the serial form is just "1038\n". The
+                  // JSON form has an empty params array.
+                  returnParameters.Add(new NabtoCmdParam("numlabels", CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(1038, "GetNumLabels", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(1038, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string GetStatus(CommType commType)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  // These three return parameters are listed in the order the reply is expected to
+                  // be read. They only appear in the JSON form.
+                  returnParameters.Add(new NabtoCmdParam("ProgramCounter", CmdParamTypes.UINT32, false));
+                  returnParameters.Add(new NabtoCmdParam("StatusRegister", CmdParamTypes.UINT8, false));
+                  returnParameters.Add(new NabtoCmdParam("CurrLabelNum", CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(4, "GetStatus", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(4, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string GetVars(CommType commType)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  // All variables come back as a single byte array.
+                  returnParameters.Add(new NabtoCmdParam("Vars", CmdParamTypes.ARRAY_UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(26, "GetVars", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(26, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string gt(CommType commType, byte VarNum, byte VarNum2)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum2", VarNum2.ToString(), CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(6, "gt", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(6, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string gtc(CommType commType, byte VarNum, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(7, "gtc", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(7, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            /// <summary>
+            /// The jump commands each take one INT32 value. They differ only in command number and
+            /// name, so reusing a number here would send the wrong jump kind.
+            /// </summary>
+            public string jmp(CommType commType, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(30, "jmp", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(30, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string jmpc(CommType commType, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(13, "jmpc", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(13, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string jmpcr(CommType commType, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(12, "jmpcr", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(12, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string jmpnc(CommType commType, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(14, "jmpnc", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(14, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string jmpncr(CommType commType, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(15, "jmpncr", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(15, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string jmpnzr(CommType commType, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(24, "jmpnzr", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(24, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string jmpr(CommType commType, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(31, "jmpr", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(31, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string jmpz(CommType commType, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(21, "jmpz", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(21, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string jmpzr(CommType commType, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(23, "jmpzr", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(23, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string jumpnz(CommType commType, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(22, "jumpnz", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(22, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string load(CommType commType, byte VarNum, byte VarNum2)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum2", VarNum2.ToString(), CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(17, "load", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(17, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string loadc(CommType commType, byte VarNum, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(1, "loadc", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(1, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string lt(CommType commType, byte VarNum, byte VarNum2)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum2", VarNum2.ToString(), CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(8, "lt", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(8, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string ltc(CommType commType, byte VarNum, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(9, "ltc", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(9, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string Or(CommType commType, byte VarNum, byte VarNum2)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum2", VarNum2.ToString(), CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(38, "Or", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(38, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string orc(CommType commType, byte VarNum, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(39, "orc", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(39, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string response(CommType commType, UInt16 ParamPos, paramLengthEnum paramLength, byte VarNum)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("ParamPos", ParamPos.ToString(), CmdParamTypes.UINT16, false));
+                  cmdParameters.Add(new NabtoCmdParam("paramLength", ((int) paramLength).ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(32, "response", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(32, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            /// <summary>
+            /// The command has no parameters and no return values. Both encodings carry only the
+            /// command number and name.
+            /// </summary>
+            public string ret(CommType commType)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(29, "ret", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(29, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string SetLabel(CommType commType, byte LabelIndex, string LabelText)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("LabelIndex", LabelIndex.ToString(), CmdParamTypes.UINT8, false));
+                  // The label text is sent unchanged after the index. As with Comment, a comma in
+                  // the text adds fields on the serial link.
+                  cmdParameters.Add(new NabtoCmdParam("LabelText", LabelText, CmdParamTypes.ARRAY_UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(1037, "SetLabel", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(1037, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string sub(CommType commType, byte VarNum, byte VarNum2)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarNum2", VarNum2.ToString(), CmdParamTypes.UINT8, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(20, "sub", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(20, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string subc(CommType commType, byte VarNum, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarNum", VarNum.ToString(), CmdParamTypes.UINT8, false));
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(5, "subc", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(5, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string subjmp(CommType commType, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(28, "subjmp", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(28, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+            public string subjmpr(CommType commType, int VarValue)
+            {
+                  List<NabtoCmdParam> cmdParameters = new List<NabtoCmdParam>();
+                  List<NabtoCmdParam> returnParameters = new List<NabtoCmdParam>();
+                  cmdParameters.Add(new NabtoCmdParam("VarValue", VarValue.ToString(), CmdParamTypes.INT32, false));
+
+                  if (commType == CommType.NABTO)
+                  {
+                      return CreateJsonRequestString(27, "subjmpr", cmdParameters, returnParameters);
+
+                  }
+                  if (commType == CommType.SERIAL)
+                  {
+                      return CreateSerialRequestString(27, cmdParameters);
+
+                  }
+                  return "Invalid CommType";
+            }
+
+
+        }
+}
