@@ -1,5 +1,4 @@
 using CmdSetApi.BRIRONOR;
-using NabtoClient;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

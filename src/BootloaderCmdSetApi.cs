@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CmdSetApi.Bootloader;
-using NabtoClient;
 using Newtonsoft.Json;
 using System.Management;
 

@@ -19,6 +19,14 @@ namespace CmdSetApi
         string DEVICE_INTERFACE_PATH;
 
         /// <summary>
+        /// Status of a device reply; only VALID_RESPONSE is treated as success.
+        /// </summary>
+        public enum ResponseStatus
+        {
+            VALID_RESPONSE = 1,
+        }
+
+        /// <summary>
         /// Setup nabto to communicate devices.
         /// </summary>
         /// <param name="deviceInterfacePath">String format, rc interface path</param>

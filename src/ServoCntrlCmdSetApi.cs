@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Converters;
-using NabtoClient;
 using CmdSetApi.ServoCntrl;
 
 namespace CmdSetApi

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using System;
 using CmdSetApi.ViscTubeController;
-using NabtoClient;
 
 
 namespace CmdSetApi

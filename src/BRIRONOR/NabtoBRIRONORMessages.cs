@@ -35,6 +35,14 @@ namespace CmdSetApi.BRIRONOR
     }
 
     /// <summary>
+    /// Status of a device reply; only OK is treated as success.
+    /// </summary>
+    public enum ResponseStatusEnum
+    {
+        OK = 1,
+    }
+
+    /// <summary>
     /// Command numbers must stay equal to the literal numbers passed in BRIRONORNabtoDriver, since the
     /// driver does not read this enum.
     /// </summary>
@@ -98,5 +106,26 @@ namespace CmdSetApi.BRIRONOR
         SENSORMIA = 1,
         FRONTPANELMIA = 2,
         PIDFAIL = 3,
+    }
+
+    /// <summary>
+    /// Load type sent by ApplyLoad; its numbers come from the device.
+    /// </summary>
+    public enum LoadTypeEnum
+    {
+    }
+
+    /// <summary>
+    /// Streaming choice sent by SetLegacyReportStreaming; its numbers come from the device.
+    /// </summary>
+    public enum LegacyStreamEnum
+    {
+    }
+
+    /// <summary>
+    /// Sensor selected by SetSensorScaling; its numbers come from the device.
+    /// </summary>
+    public enum SensorEnum
+    {
     }
 }

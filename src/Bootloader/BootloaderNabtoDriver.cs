@@ -1,4 +1,3 @@
-using NabtoClient;
 using System;
 using System.Collections.Generic;
 using System.Management;

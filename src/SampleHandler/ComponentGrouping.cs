@@ -1,5 +1,13 @@
 namespace CmdSetApi.SampleHandler
 {
+    /// The primary communication method (just used by grouping client)
+    public enum CommType
+    {
+        /// <summary>NABTO remote communication</summary>
+        NABTO = 0,
+        /// <summary>Serial port communication</summary>
+        SERIAL = 1,
+    }
     /// Indicates the qualifier for the status bits of the rotate brushless DC motors in the Sample PCB.
     public enum StatRotateBFEnum
     {

@@ -15,6 +15,14 @@ namespace CmdSetApi.ServoCntrl
         NABTO = 0,
         /// <summary>Serial port communication</summary>
         SERIAL = 1,
+        /// <summary>The driver's name for NABTO</summary>
+        JSON = NABTO,
+    }
+    /// Status of a device reply
+    public enum CBusStatusCode
+    {
+        /// <summary>The command succeeded</summary>
+        CBUS_STATUS_SUCCESS = 1,
     }
 
     /// <summary>

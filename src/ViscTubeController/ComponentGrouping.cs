@@ -7,6 +7,8 @@ namespace CmdSetApi.ViscTubeController
         NABTO = 0,
         /// <summary>Serial port communication</summary>
         SERIAL = 1,
+        /// <summary>The driver's name for NABTO</summary>
+        NABTO_JSON = NABTO,
     }
 
     /// <summary>

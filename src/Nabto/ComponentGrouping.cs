@@ -1,0 +1,18 @@
+namespace CmdSetApi.Nabto
+{
+    /// The primary communication method (just used by grouping client)
+    public enum CommType
+    {
+        /// <summary>NABTO remote communication</summary>
+        NABTO = 0,
+        /// <summary>Serial port communication</summary>
+        SERIAL = 1,
+        /// <summary>The driver's name for NABTO</summary>
+        TCP = NABTO,
+    }
+
+    /// IP mode sent by SetNetworkIP; its numbers come from the device
+    public enum IPModeEnum
+    {
+    }
+}
