@@ -188,9 +188,9 @@ namespace CmdSetApi.Nabto
         }
 
         /// <summary>
-        /// Only field 0 is read, and both properties receive the same text: everything after the
-        /// first space of the trimmed field. For "9 abc def" both become "abc def". With no space
-        /// both stay "".
+        /// Field 0 is the ID and field 1 the name, each "length text": the property takes
+        /// everything after the first space of the trimmed field. For "7 abc def" it becomes
+        /// "abc def". With no space it stays "".
         /// </summary>
         public GetNabtoDeviceIDResp(List<string> parameters)
         {
@@ -200,9 +200,9 @@ namespace CmdSetApi.Nabto
                 string parameter = parameters[0].Trim();
                 rNabtoID = parameter.Substring(parameter.IndexOf(' ')+1);
             }
-            if (parameters[0].Trim().Contains(" "))
+            if (parameters[1].Trim().Contains(" "))
             {
-                string parameter = parameters[0].Trim();
+                string parameter = parameters[1].Trim();
                 rNabtoDeviceName = parameter.Substring(parameter.IndexOf(' ') + 1);
             }
         }
@@ -268,19 +268,19 @@ namespace CmdSetApi.Nabto
                 string parameter = parameters[0].Trim();
                 rNetworkMode = parameter.Substring(parameter.IndexOf(' ') + 1);
             }
-            if (parameters[0].Trim().Contains(" "))
+            if (parameters[1].Trim().Contains(" "))
             {
-                string parameter = parameters[0].Trim();
+                string parameter = parameters[1].Trim();
                 rNetworkIP = parameter.Substring(parameter.IndexOf(' ') + 1);
             }
-            if (parameters[0].Trim().Contains(" "))
+            if (parameters[2].Trim().Contains(" "))
             {
-                string parameter = parameters[0].Trim();
+                string parameter = parameters[2].Trim();
                 rNetworkMask = parameter.Substring(parameter.IndexOf(' ') + 1);
             }
-            if (parameters[0].Trim().Contains(" "))
+            if (parameters[3].Trim().Contains(" "))
             {
-                string parameter = parameters[0].Trim();
+                string parameter = parameters[3].Trim();
                 rNetworkGateway = parameter.Substring(parameter.IndexOf(' ') + 1);
             }
         }
