@@ -147,8 +147,8 @@ namespace CmdSetApi.RubyMaster
         }
 
         /// <summary>
-        /// Builds the record from an ordered list. The list must hold at least 17 entries (indices
-        /// 0 to 16), or indexing throws ArgumentOutOfRangeException. Each entry is trimmed before
+        /// Builds the record from an ordered list. The list must hold at least 18 entries (indices
+        /// 0 to 17), or indexing throws ArgumentOutOfRangeException. Each entry is trimmed before
         /// parsing, and unparsable entries become 0.
         /// </summary>
         public GetT315ParametersResp(List<string> parameters)
@@ -188,40 +188,40 @@ namespace CmdSetApi.RubyMaster
                 this.TestTempList = tmp.Substring(tmp.IndexOf(' ') + 1);
             }
             int num6 = 0;
-            int.TryParse(parameters[5].Trim(), out num6);
+            int.TryParse(parameters[6].Trim(), out num6);
             this.TempTolerance = num6;
             int num7 = 0;
-            int.TryParse(parameters[6].Trim(), out num7);
+            int.TryParse(parameters[7].Trim(), out num7);
             this.tempEquilTime = num7;
             int num8 = 0;
-            int.TryParse(parameters[7].Trim(), out num8);
+            int.TryParse(parameters[8].Trim(), out num8);
             this.TempDelayTime = num8;
             int num9 = 0;
-            int.TryParse(parameters[8].Trim(), out num9);
+            int.TryParse(parameters[9].Trim(), out num9);
             this.TrimGap = num9;
             int num10 = 0;
-            int.TryParse(parameters[9].Trim(), out num10);
+            int.TryParse(parameters[10].Trim(), out num10);
             this.TestGap = num10;
             int num11 = 0;
-            int.TryParse(parameters[10].Trim(), out num11);
+            int.TryParse(parameters[11].Trim(), out num11);
             this.Target = num11;
             uint num12 = 0U;
-            uint.TryParse(parameters[11].Trim(), out num12);
+            uint.TryParse(parameters[12].Trim(), out num12);
             this.resultFreq = num12;
             uint num13 = 0U;
-            uint.TryParse(parameters[12].Trim(), out num13);
+            uint.TryParse(parameters[13].Trim(), out num13);
             this.DwellTime = num13;
             uint num14 = 0U;
-            uint.TryParse(parameters[13].Trim(), out num14);
+            uint.TryParse(parameters[14].Trim(), out num14);
             this.IntegralTime = num14;
             int num15 = 0;
-            int.TryParse(parameters[14].Trim(), out num15);
+            int.TryParse(parameters[15].Trim(), out num15);
             this.PassFailTemp = num15;
             int num16 = 0;
-            int.TryParse(parameters[15].Trim(), out num16);
+            int.TryParse(parameters[16].Trim(), out num16);
             this.Mod_Sin_Comparison = num16;
             int num17 = 0;
-            int.TryParse(parameters[16].Trim(), out num17);
+            int.TryParse(parameters[17].Trim(), out num17);
             this.MeasurementNum = num17;
         }
 
@@ -413,7 +413,7 @@ namespace CmdSetApi.RubyMaster
         }
 
         /// <summary>
-        /// Ordered-list constructor. The list needs at least three entries, or indexing throws.
+        /// Ordered-list constructor. The list needs at least six entries, or indexing throws.
         /// </summary>
         public GetTestMetaDataResp(List<string> parameters)
         {
@@ -433,17 +433,17 @@ namespace CmdSetApi.RubyMaster
                 string tmp = parameters[2].Trim();
                 this.rTestNotes = tmp.Substring(tmp.IndexOf(' ') + 1);
             }
-            if (parameters[2].Trim().Contains(" "))
+            if (parameters[3].Trim().Contains(" "))
             {
-                string tmp = parameters[2].Trim();
+                string tmp = parameters[3].Trim();
                 this.rSampleID = tmp.Substring(tmp.IndexOf(' ') + 1);
             }
-            if (parameters[2].Trim().Contains(" "))
+            if (parameters[4].Trim().Contains(" "))
             {
-                string tmp = parameters[2].Trim();
+                string tmp = parameters[4].Trim();
                 this.Operator = tmp.Substring(tmp.IndexOf(' ') + 1);
             }
-            uint.TryParse(parameters[2].Trim(), out num3);
+            uint.TryParse(parameters[5].Trim(), out num3);
             this.SampleLoadTime = num3;
         }
 
@@ -985,7 +985,7 @@ namespace CmdSetApi.RubyMaster
         }
 
         /// <summary>
-        /// Ordered-list constructor. The list needs at least one entry, or indexing throws.
+        /// Ordered-list constructor. The list needs at least five entries, or indexing throws.
         /// </summary>
         public GetUserPromptMessageResp(List<string> parameters)
         {
@@ -1001,24 +1001,24 @@ namespace CmdSetApi.RubyMaster
                 string tmp = parameters[0].Trim();
                 this.rPromptMessage = tmp.Substring(tmp.IndexOf(' ') + 1);
             }
-            if (parameters[0].Trim().Contains(" "))
+            if (parameters[1].Trim().Contains(" "))
             {
-                string tmp = parameters[0].Trim();
+                string tmp = parameters[1].Trim();
                 this.rPromptResp1 = tmp.Substring(tmp.IndexOf(' ') + 1);
             }
-            if (parameters[0].Trim().Contains(" "))
+            if (parameters[2].Trim().Contains(" "))
             {
-                string tmp = parameters[0].Trim();
+                string tmp = parameters[2].Trim();
                 this.rPromptResp2 = tmp.Substring(tmp.IndexOf(' ') + 1);
             }
-            if (parameters[0].Trim().Contains(" "))
+            if (parameters[3].Trim().Contains(" "))
             {
-                string tmp = parameters[0].Trim();
+                string tmp = parameters[3].Trim();
                 this.rPromptResp3 = tmp.Substring(tmp.IndexOf(' ') + 1);
             }
-            if (parameters[0].Trim().Contains(" "))
+            if (parameters[4].Trim().Contains(" "))
             {
-                string tmp = parameters[0].Trim();
+                string tmp = parameters[4].Trim();
                 this.rPromptResp4 = tmp.Substring(tmp.IndexOf(' ') + 1);
             }
 
