@@ -53,6 +53,23 @@ namespace CmdSetApi.Tests
             AssertRefused(api.ResetCPU(BootTypeEnum.BOOTTYPE_NORMAL, out errorMsg), errorMsg);
         }
 
+        [Fact]
+        public void SerialReplyWithAnotherCountIsRefused()
+        {
+            Use("serial");
+            Board.Replies[0] = new[] { "12", "3" };
+            Board.Replies[1] = new[] { "2", "3" };
+            var api = new BaseCmdsCmdSetApi(FinalAddress, BoardType, F.Serial);
+            string errorMsg;
+
+            GetBoardInfoResp info;
+            Assert.False(api.GetBoardInfo(out info, out errorMsg));
+            Assert.Equal("Invalid number of response parameters", errorMsg);
+            GetCBusVerResp version;
+            Assert.False(api.GetCBusVer(out version, out errorMsg));
+            Assert.Equal("Serial Response Error : $2, 1, ACK, 2, 3", errorMsg);
+        }
+
         // J6
         [Theory]
         [InlineData("serial")]

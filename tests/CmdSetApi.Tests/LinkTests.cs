@@ -55,6 +55,36 @@ namespace CmdSetApi.Tests
             }
         }
 
+        [Fact]
+        public void NabtoFailureDropsThePairingAndScanDropsUnlistedBoards()
+        {
+            string listed = System.Environment.GetEnvironmentVariable("NABTO_LOCAL_DEVICES");
+            using (var comm = new NabtoComm(BoardsFixture.InterfacePath))
+            {
+                Assert.Equal(2, comm.GetLocalDevices().Count);
+                Assert.True(comm.PairWithDevice(BoardsFixture.DeviceId, "Gateway"));
+
+                // The board cannot read this request and closes without answering.
+                DeviceGenericCmdResp resp;
+                string errorMsg;
+                Assert.False(comm.SendCommand("nabto://" + BoardsFixture.DeviceId + "/DeviceGenericCmd.json?json={", out resp, out errorMsg));
+                Assert.StartsWith("Nabto : ", errorMsg);
+                Assert.False(comm.IsPaired);
+                Assert.False(comm.SendCommand(GenericCmd(BoardsFixture.DeviceId, 1, "GetCBusVer"), out resp, out errorMsg));
+                Assert.Equal("Nabto : No device connected.", errorMsg);
+
+                try
+                {
+                    System.Environment.SetEnvironmentVariable("NABTO_LOCAL_DEVICES", listed.Split(';')[0]);
+                    Assert.Equal(new[] { BoardsFixture.DeviceId }, comm.GetLocalDevices().Select(d => d.device_id));
+                }
+                finally
+                {
+                    System.Environment.SetEnvironmentVariable("NABTO_LOCAL_DEVICES", listed);
+                }
+            }
+        }
+
         // J2
         [Fact]
         public void SerialLinkRoundTrip()
@@ -73,8 +103,12 @@ namespace CmdSetApi.Tests
                 Assert.True(serial.WriteToPort("5, 9, 1\n", out errorMsg), errorMsg);
                 Assert.Equal("$5, 1, ACK, 3", serial.ReadLineFromPort());
                 Assert.Equal("5, 9, 1", board.Requests.Single());
+                serial.SerialCommPort.ReadTimeout = 100;
+                Assert.Equal("", serial.ReadLineFromPort());
                 serial.Close();
                 Assert.False(serial.IsOpen);
+                Assert.False(serial.WriteToPort("5, 9, 1\n", out errorMsg));
+                Assert.StartsWith("Error writing to port.", errorMsg);
 
                 Assert.False(new SerialComm().ConnectToPort(pty.HostEnd + ".missing", out errorMsg));
                 Assert.StartsWith("Error connecting to port.", errorMsg);
