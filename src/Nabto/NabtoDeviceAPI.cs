@@ -417,8 +417,8 @@ namespace CmdSetApi.Nabto
 
         /// <summary>
         /// The result starts with ", " and ends with " ]}}", so the caller must supply the opening
-        /// of the enclosing JSON object. Names and values are inserted without escaping, so a quote
-        /// or backslash in a value makes the JSON invalid.
+        /// of the enclosing JSON object. Values are escaped, so a quote or backslash in one reaches
+        /// the device as it is.
         /// </summary>
         public string CreateJsonRequestString(int cmdNum, string cmdName, List<NabtoCmdParam> parameters, List<NabtoCmdParam> rParameters)
         {
@@ -435,7 +435,7 @@ namespace CmdSetApi.Nabto
                 // Every value is sent as a JSON string, even numeric ones; the type code tells the
                 // receiver how to read it.
                 requestString += "{\"name\":\"" + param.Name + "\", \"value\":";
-                requestString += "\"" + param.Value + "\", ";
+                requestString += Newtonsoft.Json.JsonConvert.ToString(param.Value) + ", ";
 
                 // The enum is written as its integer value, so reordering CmdParamTypes changes
                 // the wire protocol.

@@ -30,12 +30,12 @@ namespace CmdSetApi.RubyMaster
             for (int i = 0; i < parameters.Count; i++)
             {
                 NabtoCmdParam parameter = parameters[i];
-                // Every value is written as a quoted JSON string, whatever its declared type, so
-                // numbers travel as text such as "4960".
+                // Every value is written as a quoted, escaped JSON string, whatever its declared
+                // type, so numbers travel as text such as "4960".
                 jsonRequestString += "{\"name\":\"" + parameter.Name + "\""+ ", \"value\":";
                 // The type goes out as the enum's integer, and the binary flag goes out as 1 or 0
                 // rather than true or false.
-                jsonRequestString += "\"" + parameter.Value + "\", \"type\":" + (int)parameter.Type + ", \"isBinary\":" + (parameter.IsBinary ? "1" : "0") + "}";
+                jsonRequestString += Newtonsoft.Json.JsonConvert.ToString(parameter.Value) + ", \"type\":" + (int)parameter.Type + ", \"isBinary\":" + (parameter.IsBinary ? "1" : "0") + "}";
                 if (i < parameters.Count - 1)
                 {
                     jsonRequestString += ", ";

@@ -32,8 +32,8 @@ namespace CmdSetApi.ScriptExecutor
                             reqString += "{\"name\":\"" + para.Name + "\", \"value\":";
                             // The value is always written as a JSON string, even for numeric
                             // types. The numeric "type" field tells the receiver how to interpret
-                            // it. Name and value are inserted as they are.
-                            reqString += "\"" + para.Value + "\", \"type\":" + (int) para.Type + ", \"isBinary\":" + (para.IsBinary ? "1" : "0") + "}";
+                            // it. The name is inserted as it is, the value escaped.
+                            reqString += Newtonsoft.Json.JsonConvert.ToString(para.Value) + ", \"type\":" + (int) para.Type + ", \"isBinary\":" + (para.IsBinary ? "1" : "0") + "}";
                             // The separator goes only between elements, so there is no trailing
                             // comma after the last one.
                             if (i < (parameters.Count - 1))

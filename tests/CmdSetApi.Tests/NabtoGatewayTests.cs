@@ -54,8 +54,8 @@ namespace CmdSetApi.Tests
                 AssertSent(7, "1", "10.0.0.5", "255.255.255.0", "10.0.0.1");
             }
 
-            Assert.True(api.ConnectAP("HomeNet", "secret1", out errorMsg), errorMsg);
-            AssertSent(6, IsSerial ? new[] { "14 486F6D654E6574", "14 73656372657431" } : new[] { "HomeNet", "secret1" });
+            Assert.True(api.ConnectAP("HomeNet", "se\"cret\\1", out errorMsg), errorMsg);
+            AssertSent(6, IsSerial ? new[] { "14 486F6D654E6574", "18 736522637265745C31" } : new[] { "HomeNet", "se\"cret\\1" });
 
             GetCBusVerResp version;
             AssertRefused(api.GetCBusVer(out version, out errorMsg), errorMsg);

@@ -47,8 +47,8 @@ namespace CmdSetApi.Tests
             Assert.Equal(new[] { 1000u, 2000u, 3000u, 40u }, new[] { tool.StressConstant, tool.StrainConstant, tool.ToolGap, tool.InertiaCorrection });
 
             Master.T315Resp test;
-            Assert.True(api.T315((Master.ToolTypeEnum)1, 11, 100, 120, "150 170", 2, 60, 30, 1000, 900, 12, 10, 5, 4, 160, 7, "S-1", "Ann", "ok", out test, out errorMsg), errorMsg);
-            string[] texts = IsSerial ? new[] { "14 31353020313730", "6 532D31", "6 416E6E", "4 6F6B" } : new[] { "150 170", "S-1", "Ann", "ok" };
+            Assert.True(api.T315((Master.ToolTypeEnum)1, 11, 100, 120, "150 170", 2, 60, 30, 1000, 900, 12, 10, 5, 4, 160, 7, "S\\1", "Ann", "\"ok\"", out test, out errorMsg), errorMsg);
+            string[] texts = IsSerial ? new[] { "14 31353020313730", "6 535C31", "6 416E6E", "8 226F6B22" } : new[] { "150 170", "S\\1", "Ann", "\"ok\"" };
             AssertSent(4954, "1", "11", "100", "120", texts[0], "2", "60", "30", "1000", "900", "12", "10", "5", "4", "160", "7", texts[1], texts[2], texts[3]);
             Assert.Equal(77u, test.testId);
 

@@ -47,9 +47,10 @@ namespace CmdSetApi.Tests
             Assert.True(api.GetVars(out vars, out errorMsg), errorMsg);
             Assert.Equal("0A0B0C", vars.Vars);
 
-            Assert.True(api.SetLabel(3, "main", out errorMsg), errorMsg);
-            // Over serial the label travels hex-encoded.
-            AssertSent(1037, "3", IsSerial ? "6D61696E" : "main");
+            // Over serial the label travels hex-encoded; over Nabto a quote or backslash in it
+            // reaches the board as the same text.
+            Assert.True(api.SetLabel(3, "m\"a\\in", out errorMsg), errorMsg);
+            AssertSent(1037, "3", IsSerial ? "6D22615C696E" : "m\"a\\in");
             Script.GetLabelResp label;
             Assert.True(api.GetLabel(3, out label, out errorMsg), errorMsg);
             AssertSent(1036, "3");
