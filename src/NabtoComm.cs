@@ -210,9 +210,9 @@ namespace CmdSetApi
         /// <param name="cmd"></param>
         public async void SendCommandAsync(string cmd)
         {
-            // Uses a new guest session per call rather than the paired one, and the reply is never
-            // passed back to the caller.
-            Session session = await m_client.CreateGuestSessionAsync();
+            // Uses a new guest session per call rather than the paired one, disposed when the call
+            // ends, and the reply is never passed back to the caller.
+            using Session session = await m_client.CreateGuestSessionAsync();
             RpcInvokeAsyncResult res = await session.RpcInvokeAsync(cmd);
 
             if (res.Success)
