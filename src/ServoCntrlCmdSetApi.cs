@@ -180,9 +180,9 @@ namespace CmdSetApi
                     {
                         // Whatever line arrives next is taken as this command's reply. Each call
                         // does one write and one read, so requests and replies on the port must
-                        // stay in step. Nothing here catches an exception from ReadLine, so a read
-                        // failure or timeout reaches the caller instead of becoming errorMsg.
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        // stay in step. A read failure or timeout gives "", which becomes
+                        // errorMsg.
+                        string response = m_serialComm.ReadLineFromPort();
                         // The board's reply separates the status from the first value with a
                         // space, not a comma. Turning "ACK " into "ACK, " gives that value its own
                         // field. For example, "$1,2,ACK 42" becomes "$1,2,ACK, 42", which splits
@@ -268,7 +268,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -315,7 +315,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -363,7 +363,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -411,7 +411,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -459,7 +459,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -507,7 +507,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -556,7 +556,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 1, out errorMsg) == true)
                         {
@@ -618,7 +618,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         // Three values are expected here, not one, so a reply with any other count
                         // is rejected before parsing.
@@ -682,7 +682,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 1, out errorMsg) == true)
                         {
@@ -740,7 +740,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 1, out errorMsg) == true)
                         {
@@ -802,7 +802,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 1, out errorMsg) == true)
                         {
@@ -864,7 +864,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 1, out errorMsg) == true)
                         {
@@ -927,7 +927,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 1, out errorMsg) == true)
                         {
@@ -988,7 +988,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -1037,7 +1037,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         // Seven values are expected. A reply with one more or one fewer is
                         // rejected rather than parsed partly.
@@ -1101,7 +1101,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         // Two values are expected here. Any other count fails the check.
                         if (CheckValidSerialResponse(response, 2, out errorMsg) == true)
@@ -1163,7 +1163,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -1212,7 +1212,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -1260,7 +1260,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -1308,7 +1308,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -1356,7 +1356,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -1403,7 +1403,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -1447,7 +1447,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -1495,7 +1495,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -1543,7 +1543,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -1577,10 +1577,9 @@ namespace CmdSetApi
 
 				
         /// <summary>
-        /// Takes no servo index. TargetRate is forwarded to the driver in the position the other
-        /// commands use for the servo index, followed by the mode and the PV bounds.
+        /// Sets the process-value bounds of a servo for a mode.
         /// </summary>
-        public bool SetPVBounds(int TargetRate, PidModeEnum PidMode, int MinPV, int MaxPV, 
+        public bool SetPVBounds(byte ServoIndex, PidModeEnum PidMode, int MinPV, int MaxPV, 
 				out string errorMsg)
 				{
 				errorMsg = "";
@@ -1588,11 +1587,11 @@ namespace CmdSetApi
 
                 if (m_commType == CommType.SERIAL)
                 {
-                    string command = m_finalAddress + ", " + m_boardType + ", " + m_ServoCntrlNabtoDriver.SetPVBounds(m_commType, TargetRate, PidMode, MinPV, MaxPV);
+                    string command = m_finalAddress + ", " + m_boardType + ", " + m_ServoCntrlNabtoDriver.SetPVBounds(m_commType, ServoIndex, PidMode, MinPV, MaxPV);
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -1603,7 +1602,7 @@ namespace CmdSetApi
                 else if (m_commType == CommType.NABTO)
                 {
                     String command = StartOfURL() +
-                  m_ServoCntrlNabtoDriver.SetPVBounds(m_commType, TargetRate, PidMode, MinPV, MaxPV);
+                  m_ServoCntrlNabtoDriver.SetPVBounds(m_commType, ServoIndex, PidMode, MinPV, MaxPV);
 
                     DeviceGenericCmdResp deviceGenericCmdResp;
                     if (m_nabtoComm.SendCommand(command, out deviceGenericCmdResp, out errorMsg) == true)
@@ -1640,7 +1639,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {
@@ -1688,7 +1687,7 @@ namespace CmdSetApi
 
                     if (m_serialComm.WriteToPort(command, out errorMsg) == true)
                     {
-                        string response = m_serialComm.SerialCommPort.ReadLine();
+                        string response = m_serialComm.ReadLineFromPort();
                         response = response.Replace("ACK ", "ACK, ");
                         if (CheckValidSerialResponse(response, 0, out errorMsg) == true)
                         {

@@ -737,15 +737,15 @@ namespace CmdSetApi.ServoCntrl
         }
 
         /// <summary>
-        /// Unlike the other per-axis commands, the first parameter here is TargetRate as INT32, not
-        /// ServoIndex, and is sent in the position ServoIndex holds elsewhere.
+        /// Like the other per-axis commands, the servo index comes first, then the mode and the
+        /// PV bounds.
         /// </summary>
-        public string SetPVBounds(CommType commType, int TargetRate, PidModeEnum PidMode, int MinPV, int MaxPV)
+        public string SetPVBounds(CommType commType, byte ServoIndex, PidModeEnum PidMode, int MinPV, int MaxPV)
         {
             List<NabtoCmdParam> parameters = new List<NabtoCmdParam>();
             List<NabtoCmdParam> rParameters = new List<NabtoCmdParam>();
 
-            parameters.Add(new NabtoCmdParam("TargetRate", TargetRate.ToString(), CmdParamTypes.INT32, false));
+            parameters.Add(new NabtoCmdParam("ServoIndex", ServoIndex.ToString(), CmdParamTypes.UINT8, false));
             parameters.Add(new NabtoCmdParam("PidMode", ((int)PidMode).ToString(), CmdParamTypes.UINT8, false));
             parameters.Add(new NabtoCmdParam("MinPV", MinPV.ToString(), CmdParamTypes.INT32, false));
             parameters.Add(new NabtoCmdParam("MaxPV", MaxPV.ToString(), CmdParamTypes.INT32, false));
