@@ -154,7 +154,7 @@ errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     // A controller can reply "ACK 5" with no comma before the first value.
                     // Inserting the comma makes that value its own field, so the field count and
                     // the fixed offset of 3 still line up. For example, "$012, 3, ACK 5, 7"
@@ -213,7 +213,7 @@ DebugLevel, out string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
@@ -261,7 +261,7 @@ DebugLevel, out string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
@@ -311,7 +311,7 @@ GetDeflectionScalingResp, out string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC, deflectionGainMultiplier, deflectionOffsetShifts
                     if (CheckValidSerialResponse(response, 2, out errorMsg))
@@ -385,7 +385,7 @@ GetLegacyDeflectionScalingResp, out string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC, deflectionGainMultiplier, deflectionOffsetShifts
                     if (CheckValidSerialResponse(response, 2, out errorMsg))
@@ -451,7 +451,7 @@ GetLegacyLoadScalingResp, out string errorMsg)
                 {
 
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC, loadGainMultiplier, loadOffsetShifts
                     if (CheckValidSerialResponse(response, 2, out errorMsg))
@@ -516,7 +516,7 @@ string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC, lastRxVal, lastBatteryVoltage, lastTemperature, loggedError, batteryVCut
                     if (CheckValidSerialResponse(response, 5, out errorMsg))
@@ -581,7 +581,7 @@ GetLegacyTempScalingResp, out string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC, temperatureGainMultiplier, temperatureOffsetShifts
                     if (CheckValidSerialResponse(response, 2, out errorMsg))
@@ -645,7 +645,7 @@ string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC, loadGainMultiplier, loadOffsetShifts
                     if (CheckValidSerialResponse(response, 2, out errorMsg))
@@ -710,7 +710,7 @@ string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC, sourceCurrentCountsCw, sourceCurrentCountsCcw, ccwExcitationCounts
                     if (CheckValidSerialResponse(response, 3, out errorMsg))
@@ -773,7 +773,7 @@ string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // Eleven data fields are expected, so the full serial reply must have exactly
                     // 14 fields. Any other count fails.
@@ -838,7 +838,7 @@ string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC, targetTemperature
                     if (CheckValidSerialResponse(response, 1, out errorMsg))
@@ -901,7 +901,7 @@ GetTargetTempLegacyResp, out string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC, targetTemperatureLegacy
                     if (CheckValidSerialResponse(response, 1, out errorMsg))
@@ -963,7 +963,7 @@ GetTargetTempLegacyResp, out string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
@@ -1014,7 +1014,7 @@ GetTargetTempLegacyResp, out string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
@@ -1063,7 +1063,7 @@ GetTargetTempLegacyResp, out string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
@@ -1111,7 +1111,7 @@ GetTargetTempLegacyResp, out string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
@@ -1160,7 +1160,7 @@ GetTargetTempLegacyResp, out string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
@@ -1209,7 +1209,7 @@ GetTargetTempLegacyResp, out string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
@@ -1259,7 +1259,7 @@ string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
@@ -1308,7 +1308,7 @@ string errorMsg)
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
                     //read one line here, whole response comes in one string.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     //          $iii, N, AC
                     if (CheckValidSerialResponse(response, 0, out errorMsg))

@@ -161,7 +161,7 @@ namespace CmdSetApi
                 // read.
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     // The reply is read right after the write, so the whole exchange is one line
                     // in and one line out. An unanswered or extra line from an earlier command
                     // would be read here as this command's reply. ReadLine blocks until a newline
@@ -236,7 +236,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.ConvertTempToLegAdc(m_commType, TemperatureToConvert);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 1, out errorMsg))
                     {
@@ -293,7 +293,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.DisableWatchdog(m_commType);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // No-data commands pass 0, so the only accepted acknowledgement has exactly
                     // three fields. Any trailing value makes the check fail.
@@ -345,7 +345,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.EnableDebugOut(m_commType, DebugOutput, DebugLevel);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -392,7 +392,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.GetDeflectionScaling(m_commType);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 2, out errorMsg))
                     {
@@ -451,7 +451,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.GetLegacyDeflectionScaling(m_commType);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 2, out errorMsg))
                     {
@@ -510,7 +510,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.GetLegacyLoadScaling(m_commType);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 2, out errorMsg))
                     {
@@ -569,7 +569,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.GetLegacyStatus(m_commType);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // GetLegacyStatus and GetPIDValues both expect four values. GetRawReadings
                     // expects three, and the scaling and target queries expect two. Each count
@@ -632,7 +632,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.GetLegacyTempScaling(m_commType);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 2, out errorMsg))
                     {
@@ -691,7 +691,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.GetLoadScaling(m_commType);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 2, out errorMsg))
                     {
@@ -750,7 +750,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.GetPIDValues(m_commType);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 4, out errorMsg))
                     {
@@ -809,7 +809,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.GetRawReadings(m_commType);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 3, out errorMsg))
                     {
@@ -868,7 +868,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.GetStatus(m_commType);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // GetStatus expects seven values. If the board adds a field, every reply will
                     // fail the exact-count check until this number changes.
@@ -929,7 +929,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.GetTargetTemp(m_commType);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 2, out errorMsg))
                     {
@@ -986,7 +986,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.InitEEPROM(m_commType);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1034,7 +1034,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.SetDeflectionReference(m_commType, DeflectionReference);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1084,7 +1084,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.SetLED(m_commType, Brightness);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1132,7 +1132,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.SetLegacyTargetTemp(m_commType, TemperatureToConvert);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1191,7 +1191,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.SetPIDValues(m_commType, PGain, IGain, DGain, PIDRate);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1246,7 +1246,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.SetSensorScaling(m_commType, Sensor, Gain, Offset);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1296,7 +1296,7 @@ namespace CmdSetApi
 				string cmd = m_finalAddress + ", " + m_boardType + ", " + m_BRIRONORSensorsNabtoDriver.SetTargetTemp(m_commType, TemperatureToConvert);
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    response = m_serialComm.SerialCommPort.ReadLine();
+                    response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {

@@ -184,8 +184,8 @@ namespace CmdSetApi
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
                     // ReadLine blocks until a newline arrives or the port's read timeout expires.
-                    // A timeout surfaces as an exception, not as a false return with errorMsg.
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    // A timeout gives "", so the method returns false with errorMsg.
+                    string resp = m_serialComm.ReadLineFromPort();
                     // Splitting on ',' only works if "ACK" is followed by a comma. A reply written
                     // as "ACK value" would otherwise merge the ACK and the first parameter into
                     // one token. That would make the token count one short, and the parameter list
@@ -261,7 +261,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
 
                     // One response parameter is expected, so a valid reply line splits into
@@ -324,7 +324,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
 
                     // One response parameter is expected here as well, so the reply must split
@@ -388,7 +388,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
 
                     // One response parameter is expected, so the reply must split into exactly 4
@@ -451,7 +451,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
 
                     // A reset expects a bare ACK with zero parameters, so exactly 3 tokens. Any
@@ -653,7 +653,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
 
                     // Six status values are expected, so the split reply must have exactly 9
@@ -720,7 +720,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
 
                     // A set command expects a bare ACK with no parameters, so exactly 3 tokens.
@@ -772,7 +772,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
@@ -822,7 +822,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
@@ -875,7 +875,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))

@@ -152,8 +152,8 @@ namespace CmdSetApi
 				if (m_serialComm.WriteToPort(requestString, out errorMsg))
 				{
 					// ReadLine blocks until a newline arrives or the port's read timeout expires;
-					// a timeout surfaces as an exception rather than as errorMsg.
-					string response = m_serialComm.SerialCommPort.ReadLine();
+					// a timeout gives "", which fails the check below with errorMsg.
+					string response = m_serialComm.ReadLineFromPort();
 					// Some replies put a space instead of a comma after ACK; rewriting "ACK " as
 					// "ACK, " restores the separator so the third field reads "AC..." and the
 					// parameter count matches. Without it the ACK and the first parameter land in
@@ -218,7 +218,7 @@ namespace CmdSetApi
 
 				if (m_serialComm.WriteToPort(requestString, out errorMsg))
 				{
-					string response = m_serialComm.SerialCommPort.ReadLine();
+					string response = m_serialComm.ReadLineFromPort();
 					response = response.Replace("ACK ", "ACK, ");
 					if (CheckValidSerialResponse(response, 1, out errorMsg))
 					{
@@ -271,7 +271,7 @@ namespace CmdSetApi
 
 				if (m_serialComm.WriteToPort(requestString, out errorMsg))
 				{
-					string response = m_serialComm.SerialCommPort.ReadLine();
+					string response = m_serialComm.ReadLineFromPort();
 					response = response.Replace("ACK ", "ACK, ");
 					// GetBootloaderInfo expects two parameters after the header.
 					if (CheckValidSerialResponse(response, 2, out errorMsg))
@@ -325,7 +325,7 @@ namespace CmdSetApi
 
 				if (m_serialComm.WriteToPort(requestString, out errorMsg))
 				{
-					string response = m_serialComm.SerialCommPort.ReadLine();
+					string response = m_serialComm.ReadLineFromPort();
 					response = response.Replace("ACK ", "ACK, ");
 					if (CheckValidSerialResponse(response, 1, out errorMsg))
 					{
@@ -378,7 +378,7 @@ namespace CmdSetApi
 
 				if (m_serialComm.WriteToPort(requestString, out errorMsg))
 				{
-					string response = m_serialComm.SerialCommPort.ReadLine();
+					string response = m_serialComm.ReadLineFromPort();
 					response = response.Replace("ACK ", "ACK, ");
 					// GetStatus expects three parameters after the header, where most commands
 					// expect one.
@@ -443,7 +443,7 @@ namespace CmdSetApi
 
 				if (m_serialComm.WriteToPort(requestString, out errorMsg))
 				{
-					string response = m_serialComm.SerialCommPort.ReadLine();
+					string response = m_serialComm.ReadLineFromPort();
 					response = response.Replace("ACK ", "ACK, ");
 					if (CheckValidSerialResponse(response, 1, out errorMsg))
 					{
@@ -503,7 +503,7 @@ namespace CmdSetApi
 
 				if (m_serialComm.WriteToPort(requestString, out errorMsg))
 				{
-					string response = m_serialComm.SerialCommPort.ReadLine();
+					string response = m_serialComm.ReadLineFromPort();
 					response = response.Replace("ACK ", "ACK, ");
 					if (CheckValidSerialResponse(response, 1, out errorMsg))
 					{
@@ -561,7 +561,7 @@ namespace CmdSetApi
 
 				if (m_serialComm.WriteToPort(requestString, out errorMsg))
 				{
-					string response = m_serialComm.SerialCommPort.ReadLine();
+					string response = m_serialComm.ReadLineFromPort();
 					response = response.Replace("ACK ", "ACK, ");
 					// StartProgramming expects two parameters after the header.
 					if (CheckValidSerialResponse(response, 2, out errorMsg))

@@ -163,8 +163,8 @@ namespace CmdSetApi
                 if (m_serialComm.WriteToPort(commandText, out errorMsg))
                 {
                     // ReadLine blocks until a newline arrives. If the port has a read timeout set,
-                    // it throws TimeoutException instead of filling errorMsg.
-                    string respText = m_serialComm.SerialCommPort.ReadLine();
+                    // a timeout gives "", which fails the check below with errorMsg.
+                    string respText = m_serialComm.ReadLineFromPort();
                     // Inserting a comma after "ACK " lets the first parameter split into its own
                     // field. For example, "$1,2,ACK 5" becomes "$1,2,ACK, 5", which gives 4
                     // fields, the count expected for one parameter.
@@ -224,7 +224,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(commandText, out errorMsg))
                 {
-                    string respText = m_serialComm.SerialCommPort.ReadLine();
+                    string respText = m_serialComm.ReadLineFromPort();
                     respText = respText.Replace("ACK ", "ACK, ");
 
                     // Board info carries 4 parameters, so the reply must split into exactly 7
@@ -293,7 +293,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(commandText, out errorMsg))
                 {
-                    string respText = m_serialComm.SerialCommPort.ReadLine();
+                    string respText = m_serialComm.ReadLineFromPort();
                     respText = respText.Replace("ACK ", "ACK, ");
 
                     // One parameter is expected, so the reply must be exactly 4 fields.
@@ -357,7 +357,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(commandText, out errorMsg))
                 {
-                    string respText = m_serialComm.SerialCommPort.ReadLine();
+                    string respText = m_serialComm.ReadLineFromPort();
                     respText = respText.Replace("ACK ", "ACK, ");
 
                     // One parameter is expected here too, so the reply must be exactly 4 fields.
@@ -423,7 +423,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(commandText, out errorMsg))
                 {
-                    string respText = m_serialComm.SerialCommPort.ReadLine();
+                    string respText = m_serialComm.ReadLineFromPort();
                     respText = respText.Replace("ACK ", "ACK, ");
 
                     // The version is a single parameter, so the reply must be exactly 4 fields.
@@ -493,7 +493,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(commandText, out errorMsg))
                 {
-                    string respText = m_serialComm.SerialCommPort.ReadLine();
+                    string respText = m_serialComm.ReadLineFromPort();
                     respText = respText.Replace("ACK ", "ACK, ");
 
                     // Two parameters are expected, so the reply must split into exactly 5 fields.
@@ -562,7 +562,7 @@ namespace CmdSetApi
 
                 if( m_serialComm.WriteToPort(commandText, out errorMsg))
                 {
-                    string respText = m_serialComm.SerialCommPort.ReadLine();
+                    string respText = m_serialComm.ReadLineFromPort();
                     respText = respText.Replace("ACK ", "ACK, ");
 
                     // Four parameters are expected, so the reply must split into exactly 7 fields.
@@ -629,7 +629,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(commandText, out errorMsg))
                 {
-                    string respText = m_serialComm.SerialCommPort.ReadLine();
+                    string respText = m_serialComm.ReadLineFromPort();
                     respText = respText.Replace("ACK ", "ACK, ");
 
                     // Two parameters are expected, so the reply must be exactly 5 fields.
@@ -699,7 +699,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(commandText, out errorMsg))
                 {
-                    string respText = m_serialComm.SerialCommPort.ReadLine();
+                    string respText = m_serialComm.ReadLineFromPort();
                     respText = respText.Replace("ACK ", "ACK, ");
 
                     if(CheckValidSerialResponse(respText, 0, out errorMsg))
@@ -760,7 +760,7 @@ namespace CmdSetApi
 
                 if ( m_serialComm.WriteToPort(commandText, out errorMsg))
                 {
-                    string respText = m_serialComm.SerialCommPort.ReadLine();
+                    string respText = m_serialComm.ReadLineFromPort();
                     respText = respText.Replace("ACK ", "ACK, ");
                     // A set command expects only the acknowledgement, so the reply must have
                     // exactly 3 fields.

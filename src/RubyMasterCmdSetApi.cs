@@ -147,9 +147,9 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    // ReadLine blocks until a newline arrives or the port's read timeout throws.
-                    // The exception is not caught here, so it reaches the caller.
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    // ReadLine blocks until a newline arrives or the port's read timeout expires.
+                    // A timeout gives "", which fails the check below with errorMsg.
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     // Some replies put a space rather than a comma after ACK; rewriting it makes
                     // ACK its own field, so the field count and the indexes used after the split
                     // stay right.
@@ -198,7 +198,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 1, out errorMsg))
@@ -256,7 +256,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 1, out errorMsg))
@@ -310,7 +310,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 16, out errorMsg))
@@ -364,7 +364,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 18, out errorMsg))
@@ -418,7 +418,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 6, out errorMsg))
@@ -473,7 +473,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 20, out errorMsg))
@@ -527,7 +527,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 6, out errorMsg))
@@ -581,7 +581,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 5, out errorMsg))
@@ -637,7 +637,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 0, out errorMsg))
@@ -679,7 +679,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 0, out errorMsg))
@@ -722,7 +722,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 0, out errorMsg))
@@ -765,7 +765,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 0, out errorMsg))
@@ -807,7 +807,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 0, out errorMsg))
@@ -850,7 +850,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 0, out errorMsg))
@@ -892,7 +892,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 0, out errorMsg))
@@ -943,7 +943,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 1, out errorMsg))
@@ -997,7 +997,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    var responseStr = m_serialComm.SerialCommPort.ReadLine();
+                    var responseStr = m_serialComm.ReadLineFromPort();
                     responseStr = responseStr.Replace("ACK ", "ACK, ");
 
                     if (CheckValidSerialResponse(responseStr, 0, out errorMsg))

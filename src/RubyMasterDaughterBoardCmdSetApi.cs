@@ -147,10 +147,9 @@ namespace CmdSetApi
                         + m_RubyMasterDaughterBoardNabtoDriver.Brake(m_commType);
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    // ReadLine blocks until a newline arrives, and any timeout or port exception
-                    // it raises is not caught here. It reaches the caller instead of coming back
-                    // through errorMsg.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    // ReadLine blocks until a newline arrives; a timeout or port failure gives "",
+                    // which comes back through errorMsg.
+                    string response = m_serialComm.ReadLineFromPort();
                     // The board can send the first value right after "ACK" with only a space.
                     // Inserting a comma makes "ACK" its own field so the field count check works.
                     // For example, "$,7,ACK 12,34" becomes "$,7,ACK, 12,34". A reply that already
@@ -196,7 +195,7 @@ namespace CmdSetApi
                         + m_RubyMasterDaughterBoardNabtoDriver.GetSavedTorque(m_commType, MaxSamples);
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 2, out errorMsg))
                     {
@@ -254,7 +253,7 @@ namespace CmdSetApi
                         + m_RubyMasterDaughterBoardNabtoDriver.GetStatus(m_commType);
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 4, out errorMsg))
                     {
@@ -305,7 +304,7 @@ namespace CmdSetApi
                         + m_RubyMasterDaughterBoardNabtoDriver.ResetSampleClock(m_commType);
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -343,7 +342,7 @@ namespace CmdSetApi
                         + m_RubyMasterDaughterBoardNabtoDriver.SendInfo(m_commType,Velocity,Position, MotorTemp, Viscosity);
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -378,7 +377,7 @@ namespace CmdSetApi
                         + m_RubyMasterDaughterBoardNabtoDriver.SetCalibration(m_commType,AmpACali, AmpBCal, velACal, velBCal);
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -413,7 +412,7 @@ namespace CmdSetApi
                         + m_RubyMasterDaughterBoardNabtoDriver.SetMotor(m_commType, SetAmplitude, SetFreq);
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -451,7 +450,7 @@ namespace CmdSetApi
                         + m_RubyMasterDaughterBoardNabtoDriver.SetPID(m_commType, PIDSelection, PIDIndex, Pgain, iGain, Dgain);
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -486,7 +485,7 @@ namespace CmdSetApi
                         + m_RubyMasterDaughterBoardNabtoDriver.SetTorque(m_commType, sTorque, SetFreq);
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -521,7 +520,7 @@ namespace CmdSetApi
                         + m_RubyMasterDaughterBoardNabtoDriver.StartConstantPosition(m_commType, Position);
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -560,7 +559,7 @@ namespace CmdSetApi
                         + m_RubyMasterDaughterBoardNabtoDriver.StartConstantVelocity(m_commType, VelUpper, Velocity);
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -599,7 +598,7 @@ namespace CmdSetApi
                         + m_RubyMasterDaughterBoardNabtoDriver.Stop(m_commType);
                 if (m_serialComm.WriteToPort(cmdString, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {

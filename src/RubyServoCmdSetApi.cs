@@ -9,8 +9,8 @@ namespace CmdSetApi
     /// Facade that sends one controller command per call over whichever transport the constructor
     /// chose, then validates and parses the reply. Every public command follows the same contract:
     /// it returns true only on a confirmed success, and otherwise returns false with errorMsg set
-    /// by the transport or by reply validation. Exceptions from the port or the transport, such as
-    /// a read timeout, are not caught and reach the caller. The command text itself comes from
+    /// by the transport or by reply validation; a serial read timeout counts as an empty reply.
+    /// The command text itself comes from
     /// RubyServoNabtoDriver, which is given m_commType so it can format the same command for either
     /// transport. Calls are strictly request then reply on one connection, with no locking here, so
     /// concurrent calls on one instance can interleave writes and read each other's replies.
@@ -188,10 +188,10 @@ namespace CmdSetApi
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
                     // ReadLine blocks until a newline arrives or the port's read timeout expires.
-                    // A timeout throws out of this method instead of returning false. Only one
+                    // A timeout gives "", so the method returns false with errorMsg. Only one
                     // line is read, so a device that sends more than one line per command leaves
                     // the rest for the next call.
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     // The device may separate the status from the first parameter with a space.
                     // Rewriting "ACK " to "ACK, " makes the status its own comma field so the
                     // field counts line up. Example: "$3,1,ACK 42" becomes "$3,1,ACK, 42", which
@@ -258,7 +258,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -311,7 +311,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -360,7 +360,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -408,7 +408,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -459,7 +459,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -509,7 +509,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -562,7 +562,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     // This query must return exactly one parameter.
                     if (CheckValidSerialResponse(resp, 1, out errorMsg))
@@ -638,7 +638,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 1, out errorMsg))
                     {
@@ -703,7 +703,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 2, out errorMsg))
                     {
@@ -768,7 +768,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 2, out errorMsg))
                     {
@@ -833,7 +833,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 3, out errorMsg))
                     {
@@ -893,7 +893,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 3, out errorMsg))
                     {
@@ -957,7 +957,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 1, out errorMsg))
                     {
@@ -1024,7 +1024,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 5, out errorMsg))
                     {
@@ -1092,7 +1092,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     // Exactly 17 parameters, matching what GetStatusResp consumes.
                     if (CheckValidSerialResponse(resp, 17, out errorMsg))
@@ -1159,7 +1159,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 1, out errorMsg))
                     {
@@ -1226,7 +1226,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 1, out errorMsg))
                     {
@@ -1292,7 +1292,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 3, out errorMsg))
                     {
@@ -1357,7 +1357,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 3, out errorMsg))
                     {
@@ -1424,7 +1424,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 2, out errorMsg))
                     {
@@ -1489,7 +1489,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -1538,7 +1538,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -1588,7 +1588,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -1637,7 +1637,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -1686,7 +1686,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -1731,7 +1731,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -1779,7 +1779,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -1828,7 +1828,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -1877,7 +1877,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -1927,7 +1927,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -1977,7 +1977,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -2026,7 +2026,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {
@@ -2075,7 +2075,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string resp = m_serialComm.SerialCommPort.ReadLine();
+                    string resp = m_serialComm.ReadLineFromPort();
                     resp = resp.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(resp, 0, out errorMsg))
                     {

@@ -144,7 +144,7 @@ namespace CmdSetApi
                 {
                     // ReadLine blocks until a newline arrives or the port's read timeout expires.
                     // The call assumes the next line on the port is this command's reply.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     // Replace runs before validation so that "ACK 5" splits as "ACK" and "5".
                     // Otherwise the status and the first value would fuse into one field and the
                     // count check would fail.
@@ -205,7 +205,7 @@ namespace CmdSetApi
                 string serialCmd = m_finalAddress + ", " + m_boardType + ", " + m_SampleHandlerNabtoDriver.GetStatus(m_commType);
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, "); // there is a bug where sometimes there is a space after ACK sometimes a comma.
                     if (CheckValidSerialResponse(response, 13, out errorMsg))
                     {
@@ -254,7 +254,7 @@ namespace CmdSetApi
                 string serialCmd = m_finalAddress + ", " + m_boardType + ", " + m_SampleHandlerNabtoDriver.HomeAll(m_commType);
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, "); // there is a bug where sometimes there is a space after ACK sometimes a comma.
                     // A zero parameter count means an acknowledgement reply must have exactly
                     // three fields. Any trailing values make the reply invalid.
@@ -294,7 +294,7 @@ namespace CmdSetApi
                 string serialCmd = m_finalAddress + ", " + m_boardType + ", " + m_SampleHandlerNabtoDriver.HomeAxis(m_commType, TargetAxis);
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, "); // there is a bug where sometimes there is a space after ACK sometimes a comma.
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -333,7 +333,7 @@ namespace CmdSetApi
                 string serialCmd = m_finalAddress + ", " + m_boardType + ", " + m_SampleHandlerNabtoDriver.MoveAxis(m_commType, TargetAxis, Position);
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, "); // there is a bug where sometimes there is a space after ACK sometimes a comma.
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -376,7 +376,7 @@ namespace CmdSetApi
 
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, "); // there is a bug where sometimes there is a space after ACK sometimes a comma.
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -416,7 +416,7 @@ namespace CmdSetApi
                 string serialCmd = m_finalAddress + ", " + m_boardType + ", " + m_SampleHandlerNabtoDriver.SetBucketDuty(m_commType, DutyCycle);
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, "); // there is a bug where sometimes there is a space after ACK sometimes a comma.
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -456,7 +456,7 @@ namespace CmdSetApi
                 string serialCmd = m_finalAddress + ", " + m_boardType + ", " + m_SampleHandlerNabtoDriver.SetPreheatTemp(m_commType, TargetTemp);
                 if (m_serialComm.WriteToPort(serialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, "); // there is a bug where sometimes there is a space after ACK sometimes a comma.
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {

@@ -229,7 +229,7 @@ namespace CmdSetApi
                 {
                     // Blocks until one full line arrives. Nothing here catches an exception from
                     // the read, so it reaches the caller rather than becoming errorMsg.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     // The device may put a space rather than a comma after ACK. Rewriting "ACK "
                     // to "ACK, " makes the first parameter its own field, so "$1,2,ACK 07" becomes
                     // "$1,2,ACK, 07" and counts as one parameter. Only the upper-case text with a
@@ -299,7 +299,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.addc(m_commType, VarNum, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // A constant-operand command also expects a bare ACK; a reply that carries a
                     // value fails the count check.
@@ -368,7 +368,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.And(m_commType, VarNum, VarNum2);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // Zero reply parameters, same as the other arithmetic and bitwise commands.
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
@@ -431,7 +431,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.Andc(m_commType, VarNum, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -494,7 +494,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.ApplyLabel(m_commType, LabelIndex);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // Applying a label is acknowledged without parameters, so the new label cannot
                     // be confirmed from this reply; GetStatus reports it.
@@ -573,7 +573,7 @@ namespace CmdSetApi
                     m_ScriptExecutorNabtoDriver.call(m_commType, ParamPos, paramLength, VarNum);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -636,7 +636,7 @@ namespace CmdSetApi
                     paramLength, VarNum, ParamPos2, paramLength2, VarNum2);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // Even with two parameter groups the acknowledgement carries no parameters.
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
@@ -701,7 +701,7 @@ namespace CmdSetApi
                     paramLength, VarNum, ParamPos2, paramLength2, VarNum2, ParamPos3, paramLength3, VarNum3);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -767,7 +767,7 @@ namespace CmdSetApi
                     m_ScriptExecutorNabtoDriver.Comment(m_commType, commenthex);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -836,7 +836,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.eq(m_commType, VarNum, VarNum2);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -901,7 +901,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.eqc(m_commType, VarNum, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -961,7 +961,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType+ ", " + m_ScriptExecutorNabtoDriver.GetLabel(m_commType, LabelIndex);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // Exactly one reply parameter is expected, so the line must split into four
                     // fields. A label whose text contains a comma would split into more fields and
@@ -1047,7 +1047,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType+ ", " +  m_ScriptExecutorNabtoDriver.GetNumLabels(m_commType);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // The count is returned as one parameter: four fields in total.
                     if (CheckValidSerialResponse(response, 1, out errorMsg))
@@ -1128,7 +1128,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType+ ", " +  m_ScriptExecutorNabtoDriver.GetStatus(m_commType);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // GetStatus expects three parameters, so the line must split into exactly six
                     // fields. For example, "$1,2,ACK, a, b, c" passes, while a reply with two
@@ -1222,7 +1222,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType+ ", " +  m_ScriptExecutorNabtoDriver.GetVars(m_commType);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // All variable data comes back as one parameter, so the whole payload must
                     // contain no comma. A second comma-separated field fails the count check.
@@ -1309,7 +1309,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.gt(m_commType, VarNum, VarNum2);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1375,7 +1375,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.gtc(m_commType, VarNum, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1441,7 +1441,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.jmp(m_commType, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // An accepted jump is acknowledged without parameters, so the landing position
                     // is not confirmed.
@@ -1502,7 +1502,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.jmpc(m_commType, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1561,7 +1561,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.jmpcr(m_commType, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1619,7 +1619,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.jmpnc(m_commType, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1678,7 +1678,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.jmpncr(m_commType, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1736,7 +1736,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.jmpnzr(m_commType, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1809,7 +1809,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.jmpr(m_commType, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1868,7 +1868,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.jmpz(m_commType, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1927,7 +1927,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.jmpzr(m_commType, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -1992,7 +1992,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.jumpnz(m_commType, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -2059,7 +2059,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.load(m_commType, VarNum, VarNum2);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -2125,7 +2125,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.loadc(m_commType, VarNum, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -2180,7 +2180,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.lt(m_commType, VarNum, VarNum2);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -2246,7 +2246,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.ltc(m_commType, VarNum, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -2311,7 +2311,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.Or(m_commType, VarNum, VarNum2);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -2378,7 +2378,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.orc(m_commType, VarNum, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -2455,7 +2455,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.response(m_commType, ParamPos, paramLength, VarNum);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // The acknowledgement carries no parameters, so any value the device sets in
                     // VarNum is not returned here.
@@ -2515,7 +2515,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.ret(m_commType);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -2577,7 +2577,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.SetLabel(m_commType, LabelIndex, labelhex);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -2646,7 +2646,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.sub(m_commType, VarNum, VarNum2);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -2713,7 +2713,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.subc(m_commType, VarNum, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -2779,7 +2779,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.subjmp(m_commType, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -2838,7 +2838,7 @@ namespace CmdSetApi
                 string command = m_finalAddress + ", " + m_boardType + ", " + m_ScriptExecutorNabtoDriver.subjmpr(m_commType, VarValue);
                 if (m_serialComm.WriteToPort(command, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (CheckValidSerialResponse(response, 0, out errorMsg))
                     {

@@ -168,7 +168,7 @@ namespace CmdSetApi
                 {
                     // Blocks until a full line arrives from the port. Whether it times out depends
                     // on the port's settings.
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     // The board can send "ACK" followed by a space instead of a comma. Inserting
                     // the comma makes ACK its own token, so the header count of three and the
                     // parameter count both line up.
@@ -233,7 +233,7 @@ namespace CmdSetApi
                 string SerialCmd = m_finalAddress + ", " + m_boardType + ", " + m_ViscTubeControllerNabtoDriver.ApplySensorVoltsandTrips(m_commType, Sensor0Volts, Sensor1Volts, Sensor2Volts, Sensor3Volts, Sensor0Trip, Sensor1Trip, Sensor2Trip, Sensor3Trip);
                 if (m_serialComm.WriteToPort(SerialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     // With 0 parameters, any extra token after ACK makes the reply invalid.
                     if (this.CheckValidSerialResponse(response, 0, out errorMsg))
@@ -280,7 +280,7 @@ namespace CmdSetApi
                 string SerialCmd = m_finalAddress + ", " + m_boardType + ", " + m_ViscTubeControllerNabtoDriver.ApplyTripDelta(m_commType, TripPointDelta);
                 if (m_serialComm.WriteToPort(SerialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (this.CheckValidSerialResponse(response, 4, out errorMsg))
                     {
@@ -337,7 +337,7 @@ namespace CmdSetApi
                 string SerialCmd = m_finalAddress + ", " + m_boardType + ", " + m_ViscTubeControllerNabtoDriver.GetBoardInfo(m_commType);
                 if (m_serialComm.WriteToPort(SerialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (this.CheckValidSerialResponse(response, 4, out errorMsg))
                     {
@@ -394,7 +394,7 @@ namespace CmdSetApi
                 string SerialCmd = m_finalAddress + ", " + m_boardType + ", " + m_ViscTubeControllerNabtoDriver.GetCBusMaxFreq(m_commType);
                 if (m_serialComm.WriteToPort(SerialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (this.CheckValidSerialResponse(response, 1, out errorMsg))
                     {
@@ -451,7 +451,7 @@ namespace CmdSetApi
                 string SerialCmd = m_finalAddress + ", " + m_boardType + ", " + m_ViscTubeControllerNabtoDriver.GetCBusMinAckDelay(m_commType);
                 if (m_serialComm.WriteToPort(SerialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (this.CheckValidSerialResponse(response, 1, out errorMsg))
                     {
@@ -507,7 +507,7 @@ namespace CmdSetApi
                 string SerialCmd = m_finalAddress + ", " + m_boardType + ", " + m_ViscTubeControllerNabtoDriver.GetCBusVer(m_commType);
                 if (m_serialComm.WriteToPort(SerialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (this.CheckValidSerialResponse(response, 1, out errorMsg))
                     {
@@ -564,7 +564,7 @@ namespace CmdSetApi
                 string SerialCmd = m_finalAddress + ", " + m_boardType + ", " + m_ViscTubeControllerNabtoDriver.GetDetailedStatus(m_commType);
                 if (m_serialComm.WriteToPort(SerialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (this.CheckValidSerialResponse(response, 12, out errorMsg))
                     {
@@ -621,7 +621,7 @@ namespace CmdSetApi
                 string SerialCmd = m_finalAddress + ", " + m_boardType + ", " + m_ViscTubeControllerNabtoDriver.GetStatus(m_commType);
                 if (m_serialComm.WriteToPort(SerialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (this.CheckValidSerialResponse(response, 7, out errorMsg))
                     {
@@ -678,7 +678,7 @@ namespace CmdSetApi
                 string SerialCmd = m_finalAddress + ", " + m_boardType + ", " + m_ViscTubeControllerNabtoDriver.StartTiming(m_commType, sensorAlgoNum);
                 if (m_serialComm.WriteToPort(SerialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (this.CheckValidSerialResponse(response, 0, out errorMsg))
                     {
@@ -721,7 +721,7 @@ namespace CmdSetApi
                 string SerialCmd = m_finalAddress + ", " + m_boardType + ", " + m_ViscTubeControllerNabtoDriver.TrainTubeSensors(m_commType, PowerLevel);
                 if (m_serialComm.WriteToPort(SerialCmd, out errorMsg))
                 {
-                    string response = m_serialComm.SerialCommPort.ReadLine();
+                    string response = m_serialComm.ReadLineFromPort();
                     response = response.Replace("ACK ", "ACK, ");
                     if (this.CheckValidSerialResponse(response, 0, out errorMsg))
                     {

@@ -250,9 +250,8 @@ namespace CmdSetApi.SampleHandler
             PosRot = i7;
 
             int i8;
-            // Rotation status is parsed as decimal, not hex, so "4C" would fail to parse and give
-            // all flags false, and "10" would mean binary 1010 rather than 16.
-            Int32.TryParse(parameters[10].Trim(), out i8);
+            // Rotation status is read as hex too; a malformed value throws.
+            i8 = Convert.ToInt32(parameters[10].Trim(), 16);
             bool axisError4 = (i8 & (1 << 0)) == 1; 
             bool homingError4 = ((i8 >> 1) & 1) == 1; 
             bool isInstalled4 = ((i8 >> 2) & 1) == 1; 

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 using Handler = CmdSetApi.SampleHandler;
 using Servo = CmdSetApi.ServoCntrl;
@@ -17,9 +18,8 @@ namespace CmdSetApi.Tests
         public void SampleHandlerCommands(string link)
         {
             Use(link);
-            // Serial carries the translate, heat and elevate axis words in hexadecimal, Nabto in
-            // decimal; the rotate word is decimal on both.
-            Board.Replies[4] = new[] { "450", "3", "500", "1", IsSerial ? "45" : "69", "2", IsSerial ? "84" : "132", "3", IsSerial ? "22" : "34", "4", "72", "1", "1" };
+            // Serial carries the four axis status words in hexadecimal, Nabto in decimal.
+            Board.Replies[4] = new[] { "450", "3", "500", "1", IsSerial ? "45" : "69", "2", IsSerial ? "84" : "132", "3", IsSerial ? "22" : "34", "4", IsSerial ? "48" : "72", "1", "1" };
             Board.Replies[10] = new[] { "197", "-100", "250", "10", "20", "30", "4000", "9000" };
             Board.Replies[7] = new string[0];
             Board.Replies[9] = new string[0];
@@ -53,6 +53,23 @@ namespace CmdSetApi.Tests
             AssertRefused(api.HomeAll(out errorMsg), errorMsg);
         }
 
+        // J13: a serial board that gives no reply within the port's read timeout.
+        [Fact]
+        public void SilentSerialBoardGivesFalseWithMessage()
+        {
+            using (var pty = new PtyPair())
+            {
+                var serial = new SerialComm();
+                string errorMsg;
+                Assert.True(serial.ConnectToPort(pty.HostEnd, out errorMsg), errorMsg);
+                serial.SerialCommPort.ReadTimeout = 200;
+                Handler.GetStatusResp status;
+                Assert.False(new SampleHandlerCmdSetApi(FinalAddress, BoardType, serial).GetStatus(out status, out errorMsg));
+                Assert.NotEqual("", errorMsg);
+                serial.Close();
+            }
+        }
+
         // J15
         [Theory]
         [InlineData("serial")]
@@ -63,6 +80,7 @@ namespace CmdSetApi.Tests
             Board.Replies[8192] = new[] { "1", "-15", "5", "6", "2000", "1985", "3" };
             Board.Replies[8194] = new string[0];
             Board.Replies[8197] = new string[0];
+            Board.Replies[8203] = new string[0];
             Board.Replies[8201] = new[] { "-42" };
             Board.Replies[8218] = new[] { "12", "3000" };
             ServoCntrlCmdSetApi api = IsSerial ? new ServoCntrlCmdSetApi(FinalAddress, BoardType, F.Serial) : new ServoCntrlCmdSetApi(FinalAddress, SourceAddress, F.Nabto);
@@ -79,6 +97,13 @@ namespace CmdSetApi.Tests
             AssertSent(8194, "1");
             Assert.True(api.SetPointControl(1, -2500, out errorMsg), errorMsg);
             AssertSent(8197, "1", "-2500");
+            Assert.True(api.SetPVBounds(1, Servo.PidModeEnum.PIDMODE_SET_POINT, -50, 50, out errorMsg), errorMsg);
+            AssertSent(8203, "1", "1", "-50", "50");
+            if (!IsSerial)
+            {
+                // The first value is the servo index, sent as such.
+                Assert.Contains("{\"name\":\"ServoIndex\", \"value\":\"1\", \"type\":" + (int)CmdParamTypes.UINT8, Board.Requests.Last());
+            }
 
             Servo.GetPGainResp gain;
             Assert.True(api.GetPGain(1, Servo.PidModeEnum.PIDMODE_SET_POINT, out gain, out errorMsg), errorMsg);
