@@ -10,7 +10,6 @@ namespace CmdSetApi.Tests
         {
         }
 
-        // J7
         [Theory]
         [InlineData("serial")]
         [InlineData("nabto")]
@@ -56,7 +55,6 @@ namespace CmdSetApi.Tests
             AssertRefused(api.SavePID(out errorMsg), errorMsg);
         }
 
-        // J8
         [Theory]
         [InlineData("serial")]
         [InlineData("nabto")]

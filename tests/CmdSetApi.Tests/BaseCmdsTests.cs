@@ -10,7 +10,6 @@ namespace CmdSetApi.Tests
         {
         }
 
-        // J5
         [Theory]
         [InlineData("serial")]
         [InlineData("nabto")]
@@ -70,7 +69,6 @@ namespace CmdSetApi.Tests
             Assert.Equal("Serial Response Error : $2, 1, ACK, 2, 3", errorMsg);
         }
 
-        // J6
         [Theory]
         [InlineData("serial")]
         [InlineData("nabto")]

@@ -9,7 +9,6 @@ namespace CmdSetApi.Tests
         {
         }
 
-        // J9
         [Theory]
         [InlineData("serial")]
         [InlineData("nabto")]

@@ -15,7 +15,7 @@ namespace CmdSetApi.Tests
             F = fixture;
         }
 
-        // J3: the example ships no Newtonsoft.Json.dll, so its Nabto run needs Initializer.Init to
+        // The example ships no Newtonsoft.Json.dll, so its Nabto run needs Initializer.Init to
         // serve the copy embedded in CmdSetApi.dll.
         [Fact]
         public void ExampleRunsOnTheNewtonsoftJsonEmbeddedInTheLibrary()

@@ -23,7 +23,6 @@ namespace CmdSetApi.Tests
                 ", \"cmdName\":\"" + cmdName + "\", \"params\": [], \"rParams\": [{\"name\":\"CBusVersion\", \"type\":1, \"isBinary\":0}]}}";
         }
 
-        // J1
         [Fact]
         public void NabtoLinkFindsBoardsPairsAndSends()
         {
@@ -85,7 +84,6 @@ namespace CmdSetApi.Tests
             }
         }
 
-        // J2
         [Fact]
         public void SerialLinkRoundTrip()
         {

@@ -9,7 +9,6 @@ namespace CmdSetApi.Tests
         {
         }
 
-        // J4
         [Theory]
         [InlineData("serial")]
         [InlineData("nabto")]

@@ -11,7 +11,6 @@ namespace CmdSetApi.Tests
         {
         }
 
-        // J10
         [Theory]
         [InlineData("serial")]
         [InlineData("nabto")]
@@ -85,7 +84,6 @@ namespace CmdSetApi.Tests
             AssertRefused(api.Stop(out errorMsg), errorMsg);
         }
 
-        // J11
         [Theory]
         [InlineData("serial")]
         [InlineData("nabto")]

@@ -9,7 +9,6 @@ namespace CmdSetApi.Tests
         {
         }
 
-        // J12
         [Theory]
         [InlineData("serial")]
         [InlineData("nabto")]

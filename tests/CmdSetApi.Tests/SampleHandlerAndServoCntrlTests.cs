@@ -11,7 +11,6 @@ namespace CmdSetApi.Tests
         {
         }
 
-        // J13
         [Theory]
         [InlineData("serial")]
         [InlineData("nabto")]
@@ -53,7 +52,7 @@ namespace CmdSetApi.Tests
             AssertRefused(api.HomeAll(out errorMsg), errorMsg);
         }
 
-        // J13: a serial board that gives no reply within the port's read timeout.
+        // A serial board that gives no reply within the port's read timeout.
         [Fact]
         public void SilentSerialBoardGivesFalseWithMessage()
         {
@@ -70,7 +69,6 @@ namespace CmdSetApi.Tests
             }
         }
 
-        // J15
         [Theory]
         [InlineData("serial")]
         [InlineData("nabto")]

@@ -10,7 +10,6 @@ namespace CmdSetApi.Tests
         {
         }
 
-        // J14
         [Theory]
         [InlineData("serial")]
         [InlineData("nabto")]
@@ -62,7 +61,6 @@ namespace CmdSetApi.Tests
             AssertRefused(api.ret(out errorMsg), errorMsg);
         }
 
-        // J16
         [Theory]
         [InlineData("serial")]
         [InlineData("nabto")]
