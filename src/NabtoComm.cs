@@ -1,5 +1,4 @@
 using Nabto.Client;
-using CmdSetApi;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -213,12 +212,7 @@ namespace CmdSetApi
             // Uses a new guest session per call rather than the paired one, disposed when the call
             // ends, and the reply is never passed back to the caller.
             using Session session = await m_client.CreateGuestSessionAsync();
-            RpcInvokeAsyncResult res = await session.RpcInvokeAsync(cmd);
-
-            if (res.Success)
-            {
-                string d = res.Data;
-            }
+            await session.RpcInvokeAsync(cmd);
         }
 
         /// <summary>

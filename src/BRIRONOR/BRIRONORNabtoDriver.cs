@@ -84,7 +84,7 @@ namespace CmdSetApi.BRIRONOR
                     // text parses to 0.
                     uint val;
                     uint.TryParse(param.Value, out val);
-                    this.CurrentCmd = (uint)val;
+                    this.CurrentCmd = val;
                 }
 
                 if (param.Name.Equals("TestState"))
@@ -172,7 +172,7 @@ namespace CmdSetApi.BRIRONOR
 
             uint val4;
             uint.TryParse(parameters[6].Trim(), out val4);
-            this.CurrentCmd = (uint)val4;
+            this.CurrentCmd = val4;
 
             int val5;
             int.TryParse(parameters[7].Trim(), out val5);

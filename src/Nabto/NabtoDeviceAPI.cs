@@ -498,8 +498,8 @@ namespace CmdSetApi.Nabto
             List<NabtoCmdParam> parameters = new List<NabtoCmdParam>();
             List<NabtoCmdParam> rParameters = new List<NabtoCmdParam>();
 
-            parameters.Add(new NabtoCmdParam("APName", (string)APName, CmdParamTypes.ARRAY_UINT8, false));
-            parameters.Add(new NabtoCmdParam("APPassword", (string)APPassword, CmdParamTypes.ARRAY_UINT8, false));
+            parameters.Add(new NabtoCmdParam("APName", APName, CmdParamTypes.ARRAY_UINT8, false));
+            parameters.Add(new NabtoCmdParam("APPassword", APPassword, CmdParamTypes.ARRAY_UINT8, false));
 
             if (commType == CommType.TCP)
             {
@@ -678,7 +678,7 @@ namespace CmdSetApi.Nabto
             List<NabtoCmdParam> parameters = new List<NabtoCmdParam>();
             List<NabtoCmdParam> rParameters = new List<NabtoCmdParam>();
 
-            parameters.Add(new NabtoCmdParam("NabtoID", (string)NabtoID, CmdParamTypes.ARRAY_UINT8, false));
+            parameters.Add(new NabtoCmdParam("NabtoID", NabtoID, CmdParamTypes.ARRAY_UINT8, false));
             parameters.Add(new NabtoCmdParam("NabtoDeviceName", NabtoDeviceName, CmdParamTypes.ARRAY_UINT8, false));
 
             if (commType == CommType.TCP)
@@ -703,9 +703,9 @@ namespace CmdSetApi.Nabto
             List<NabtoCmdParam> rParameters = new List<NabtoCmdParam>();
 
             parameters.Add(new NabtoCmdParam("IPMode", ((int)IPMode).ToString(), CmdParamTypes.UINT8, false));
-            parameters.Add(new NabtoCmdParam("IPAddress", (string)IPAddress, CmdParamTypes.ARRAY_UINT8, false));
-            parameters.Add(new NabtoCmdParam("NetworkMask", (string)NetworkMask, CmdParamTypes.ARRAY_UINT8, false));
-            parameters.Add(new NabtoCmdParam("NetworkGateway", (string)NetworkGateway, CmdParamTypes.ARRAY_UINT8, false));
+            parameters.Add(new NabtoCmdParam("IPAddress", IPAddress, CmdParamTypes.ARRAY_UINT8, false));
+            parameters.Add(new NabtoCmdParam("NetworkMask", NetworkMask, CmdParamTypes.ARRAY_UINT8, false));
+            parameters.Add(new NabtoCmdParam("NetworkGateway", NetworkGateway, CmdParamTypes.ARRAY_UINT8, false));
 
             if (commType == CommType.TCP)
             {

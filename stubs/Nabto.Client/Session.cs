@@ -58,19 +58,18 @@ namespace Nabto.Client
         }
 
         /// <summary>
-        /// RpcInvoke without blocking; a failure gives Success false instead of an exception.
+        /// RpcInvoke without blocking; a failure ends the task quietly, as no caller reads a reply.
         /// </summary>
-        public Task<RpcInvokeAsyncResult> RpcInvokeAsync(string url)
+        public Task RpcInvokeAsync(string url)
         {
             return Task.Run(() =>
             {
                 try
                 {
-                    return new RpcInvokeAsyncResult { Success = true, Data = RpcInvoke(url) };
+                    RpcInvoke(url);
                 }
                 catch (Exception)
                 {
-                    return new RpcInvokeAsyncResult { Success = false, Data = "" };
                 }
             });
         }
@@ -78,14 +77,5 @@ namespace Nabto.Client
         public void Dispose()
         {
         }
-    }
-
-    /// <summary>
-    /// Replacement for the Nabto client library: the outcome of an RpcInvokeAsync call.
-    /// </summary>
-    public class RpcInvokeAsyncResult
-    {
-        public bool Success { get; set; }
-        public string Data { get; set; }
     }
 }
