@@ -62,11 +62,11 @@ namespace CmdSetApi
         /// </summary>
         String StartOfURL()
         {
-              String URL_ = "nabto://" + m_nabtoComm.PairedDeviceID + "/DeviceGenericCmd.json?"; 
+              String url = "nabto://" + m_nabtoComm.PairedDeviceID + "/DeviceGenericCmd.json?"; 
 
               String JsonStart = "json={\"request\":{" + "\"sourceAddress\":" + m_sourceAddress.ToString();
 
-              return URL_ + JsonStart + ", \"finalAddress\":" + m_finalAddress.ToString();
+              return url + JsonStart + ", \"finalAddress\":" + m_finalAddress.ToString();
         }
 
         /// <summary>
@@ -188,10 +188,10 @@ namespace CmdSetApi
             }
             else if (m_commType == CommType.NABTO)
             {
-                String URL__ = StartOfURL() + m_ViscTubeControllerNabtoDriver.ApplyRunTimeTrips(m_commType, TripPointDelta);
+                String url = StartOfURL() + m_ViscTubeControllerNabtoDriver.ApplyRunTimeTrips(m_commType, TripPointDelta);
 
                 DeviceGenericCmdResp DGCResp;
-                if (m_nabtoComm.SendCommand(URL__, out DGCResp, out errorMsg))
+                if (m_nabtoComm.SendCommand(url, out DGCResp, out errorMsg))
                 {
                     // A responseStatus of 1 is the only value treated as success; any other value
                     // reports the status and errorCode.
@@ -244,10 +244,10 @@ namespace CmdSetApi
             }
             else if (m_commType == CommType.NABTO)
             {
-                String URL__ = StartOfURL() + m_ViscTubeControllerNabtoDriver.ApplySensorVoltsandTrips(m_commType, Sensor0Volts, Sensor1Volts, Sensor2Volts, Sensor3Volts, Sensor0Trip, Sensor1Trip, Sensor2Trip, Sensor3Trip);
+                String url = StartOfURL() + m_ViscTubeControllerNabtoDriver.ApplySensorVoltsandTrips(m_commType, Sensor0Volts, Sensor1Volts, Sensor2Volts, Sensor3Volts, Sensor0Trip, Sensor1Trip, Sensor2Trip, Sensor3Trip);
 
                 DeviceGenericCmdResp DGCResp;
-                if (m_nabtoComm.SendCommand(URL__, out DGCResp, out errorMsg))
+                if (m_nabtoComm.SendCommand(url, out DGCResp, out errorMsg))
                 {
                     // There is no cmdName check here because there are no response parameters to
                     // parse.
@@ -296,10 +296,10 @@ namespace CmdSetApi
             }
             else if (m_commType == CommType.NABTO)
             {
-                String URL__ = StartOfURL() + m_ViscTubeControllerNabtoDriver.ApplyTripDelta(m_commType, TripPointDelta);
+                String url = StartOfURL() + m_ViscTubeControllerNabtoDriver.ApplyTripDelta(m_commType, TripPointDelta);
 
                 DeviceGenericCmdResp DGCResp;
-                if (m_nabtoComm.SendCommand(URL__, out DGCResp, out errorMsg))
+                if (m_nabtoComm.SendCommand(url, out DGCResp, out errorMsg))
                 {
                     if (DGCResp.response.responseStatus == 1)
                     {
@@ -352,10 +352,10 @@ namespace CmdSetApi
             }
             else if (m_commType == CommType.NABTO)
             {
-                String URL__ = StartOfURL() + m_ViscTubeControllerNabtoDriver.GetBoardInfo(m_commType);
+                String url = StartOfURL() + m_ViscTubeControllerNabtoDriver.GetBoardInfo(m_commType);
 
                 DeviceGenericCmdResp DGCResp;
-                if (m_nabtoComm.SendCommand(URL__, out DGCResp, out errorMsg))
+                if (m_nabtoComm.SendCommand(url, out DGCResp, out errorMsg))
                 {
                     if (DGCResp.response.responseStatus == 1)
                     {
@@ -410,10 +410,10 @@ namespace CmdSetApi
             }
             else if (m_commType == CommType.NABTO)
             {
-                String URL__ = StartOfURL() + m_ViscTubeControllerNabtoDriver.GetCBusMaxFreq(m_commType);
+                String url = StartOfURL() + m_ViscTubeControllerNabtoDriver.GetCBusMaxFreq(m_commType);
 
                 DeviceGenericCmdResp DGCResp;
-                if (m_nabtoComm.SendCommand(URL__, out DGCResp, out errorMsg))
+                if (m_nabtoComm.SendCommand(url, out DGCResp, out errorMsg))
                 {
                     if (DGCResp.response.responseStatus == 1)
                     {
@@ -466,10 +466,10 @@ namespace CmdSetApi
             }
             else if (m_commType == CommType.NABTO)
             {
-                String URL__ = StartOfURL() + m_ViscTubeControllerNabtoDriver.GetCBusMinAckDelay(m_commType);
+                String url = StartOfURL() + m_ViscTubeControllerNabtoDriver.GetCBusMinAckDelay(m_commType);
 
                 DeviceGenericCmdResp DGCResp;
-                if (m_nabtoComm.SendCommand(URL__, out DGCResp, out errorMsg))
+                if (m_nabtoComm.SendCommand(url, out DGCResp, out errorMsg))
                 {
                     if (DGCResp.response.responseStatus == 1)
                     {
@@ -522,10 +522,10 @@ namespace CmdSetApi
             }
             else if (m_commType == CommType.NABTO)
             {
-                String URL__ = StartOfURL() + m_ViscTubeControllerNabtoDriver.GetCBusVer(m_commType);
+                String url = StartOfURL() + m_ViscTubeControllerNabtoDriver.GetCBusVer(m_commType);
 
                 DeviceGenericCmdResp DGCResp;
-                if (m_nabtoComm.SendCommand(URL__, out DGCResp, out errorMsg))
+                if (m_nabtoComm.SendCommand(url, out DGCResp, out errorMsg))
                 {
                     if (DGCResp.response.responseStatus == 1)
                     {
@@ -580,10 +580,10 @@ namespace CmdSetApi
             }
             else if (m_commType == CommType.NABTO)
             {
-                String URL__ = StartOfURL() + m_ViscTubeControllerNabtoDriver.GetDetailedStatus(m_commType);
+                String url = StartOfURL() + m_ViscTubeControllerNabtoDriver.GetDetailedStatus(m_commType);
 
                 DeviceGenericCmdResp DGCResp;
-                if (m_nabtoComm.SendCommand(URL__, out DGCResp, out errorMsg))
+                if (m_nabtoComm.SendCommand(url, out DGCResp, out errorMsg))
                 {
                     if (DGCResp.response.responseStatus == 1)
                     {
@@ -636,10 +636,10 @@ namespace CmdSetApi
             }
             else if (m_commType == CommType.NABTO)
             {
-                String URL__ = StartOfURL() + m_ViscTubeControllerNabtoDriver.GetStatus(m_commType);
+                String url = StartOfURL() + m_ViscTubeControllerNabtoDriver.GetStatus(m_commType);
 
                 DeviceGenericCmdResp DGCResp;
-                if (m_nabtoComm.SendCommand(URL__, out DGCResp, out errorMsg))
+                if (m_nabtoComm.SendCommand(url, out DGCResp, out errorMsg))
                 {
                     if (DGCResp.response.responseStatus == 1)
                     {
@@ -688,10 +688,10 @@ namespace CmdSetApi
             }
             else if (m_commType == CommType.NABTO)
             {
-                String URL__ = StartOfURL() + m_ViscTubeControllerNabtoDriver.StartTiming(m_commType, sensorAlgoNum);
+                String url = StartOfURL() + m_ViscTubeControllerNabtoDriver.StartTiming(m_commType, sensorAlgoNum);
 
                 DeviceGenericCmdResp DGCResp;
-                if (m_nabtoComm.SendCommand(URL__, out DGCResp, out errorMsg))
+                if (m_nabtoComm.SendCommand(url, out DGCResp, out errorMsg))
                 {
                     if (DGCResp.response.responseStatus == 1)
                     {
@@ -731,10 +731,10 @@ namespace CmdSetApi
             }
             else if (m_commType == CommType.NABTO)
             {
-                String URL__ = StartOfURL() + m_ViscTubeControllerNabtoDriver.TrainTubeSensors(m_commType, PowerLevel);
+                String url = StartOfURL() + m_ViscTubeControllerNabtoDriver.TrainTubeSensors(m_commType, PowerLevel);
 
                 DeviceGenericCmdResp DGCResp;
-                if (m_nabtoComm.SendCommand(URL__, out DGCResp, out errorMsg))
+                if (m_nabtoComm.SendCommand(url, out DGCResp, out errorMsg))
                 {
                     // Success depends only on responseStatus, because this command returns no
                     // parameters.

@@ -422,36 +422,36 @@ namespace CmdSetApi.BRIRONOR
         /// </summary>
         public string CreateJsonRequestString(int cmdNum, string cmdName, List<NabtoCmdParam> parameters, List<NabtoCmdParam> rParameters)
         {
-            string ptrnVal = ", \"cmdNum\":" + cmdNum.ToString();
-            ptrnVal = ptrnVal + ", \"cmdName\":\"" + cmdName.ToString() + "\"";
-            ptrnVal = ptrnVal + ", \"params\": [ ";
+            string jsonPayload = ", \"cmdNum\":" + cmdNum.ToString();
+            jsonPayload = jsonPayload + ", \"cmdName\":\"" + cmdName.ToString() + "\"";
+            jsonPayload = jsonPayload + ", \"params\": [ ";
             // Commas go between entries only, so an empty list yields an empty array.
             for (int i = 0; i < parameters.Count; i++)
             {
                 NabtoCmdParam param = parameters[i];
-                ptrnVal = ptrnVal + "{\"name\":\"" + param.Name + "\", \"value\":";
+                jsonPayload = jsonPayload + "{\"name\":\"" + param.Name + "\", \"value\":";
                 // Every value is written as a JSON string, whatever its numeric type; the numeric
                 // "type" field tells the receiver how to read it.
-                ptrnVal = ptrnVal + "\"" + param.Value + "\", \"type\":" + (int)param.Type + ", \"isBinary\":" + ((param.IsBinary) ? "1" : "0") + "}";
+                jsonPayload = jsonPayload + "\"" + param.Value + "\", \"type\":" + (int)param.Type + ", \"isBinary\":" + ((param.IsBinary) ? "1" : "0") + "}";
                 if (i < parameters.Count - 1)
                 {
-                    ptrnVal = ptrnVal + ", ";
+                    jsonPayload = jsonPayload + ", ";
                 }
             }
-            ptrnVal = ptrnVal + "], \"rParams\": [";
+            jsonPayload = jsonPayload + "], \"rParams\": [";
             for (int j = 0; j < rParameters.Count; j++)
             {
                 NabtoCmdParam param = rParameters[j];
                 // Reply parameters carry no value, only the name and type the device is expected
                 // to send back.
-                ptrnVal = ptrnVal + "{\"name\":\"" + param.Name + "\", \"type\":" + (int)param.Type + ", \"isBinary\":" + ((param.IsBinary) ? "1" : "0") + "}";
+                jsonPayload = jsonPayload + "{\"name\":\"" + param.Name + "\", \"type\":" + (int)param.Type + ", \"isBinary\":" + ((param.IsBinary) ? "1" : "0") + "}";
                 if (j < rParameters.Count - 1)
                 {
-                    ptrnVal = ptrnVal + ", ";
+                    jsonPayload = jsonPayload + ", ";
                 }
             }
-            ptrnVal = ptrnVal + " ]}}";
-            return ptrnVal;
+            jsonPayload = jsonPayload + " ]}}";
+            return jsonPayload;
         }
 
         /// <summary>

@@ -289,7 +289,7 @@ namespace CmdSetApi.RubyServo
          bool v_ErrorFlags_liftDriverFault = ( ( ( v_ErrorFlags >> 5 ) & 0x1u ) == 0x1u );
          bool v_ErrorFlags_liftDriverOvertemp = ( ( ( v_ErrorFlags >> 6 ) & 0x1u ) == 0x1u );
          bool v_ErrorFlags_tecDriverFault = ( ( ( v_ErrorFlags >> 7 ) & 0x1u ) == 0x1u );
-         bool v_ErrorFlags_tecDriberOvertemp = ( ( ( v_ErrorFlags >> 8 ) & 0x1u ) == 0x1u );
+         bool v_ErrorFlags_tecDriverOvertemp = ( ( ( v_ErrorFlags >> 8 ) & 0x1u ) == 0x1u );
          bool v_ErrorFlags_adc1Error = ( ( ( v_ErrorFlags >> 9 ) & 0x1u ) == 0x1u );
          bool v_ErrorFlags_cj1Error = ( ( ( v_ErrorFlags >> 10 ) & 0x1u ) == 0x1u );
          bool v_ErrorFlags_tcSampleUnplugged = ( ( ( v_ErrorFlags >> 11 ) & 0x1u ) == 0x1u );
@@ -314,7 +314,7 @@ namespace CmdSetApi.RubyServo
 
          ErrorFlags = new ErrorFlagsBF( v_ErrorFlags_eepromCrcFail, v_ErrorFlags_eepromRwFail, v_ErrorFlags_pumpFailure,
             v_ErrorFlags_supplyError12v, v_ErrorFlags_supplyError24v, v_ErrorFlags_liftDriverFault, v_ErrorFlags_liftDriverOvertemp,
-            v_ErrorFlags_tecDriverFault, v_ErrorFlags_tecDriberOvertemp, v_ErrorFlags_adc1Error, v_ErrorFlags_cj1Error,
+            v_ErrorFlags_tecDriverFault, v_ErrorFlags_tecDriverOvertemp, v_ErrorFlags_adc1Error, v_ErrorFlags_cj1Error,
             v_ErrorFlags_tcSampleUnplugged, v_ErrorFlags_tcBlockUnplugged, v_ErrorFlags_tcOvenUnplugged, v_ErrorFlags_adc2Error,
             v_ErrorFlags_cj2Error, v_ErrorFlags_tcSpare1Unplugged, v_ErrorFlags_tcSpare2Unplugged, v_ErrorFlags_tcSpare3Unplugged,
             v_ErrorFlags_interpCommFail, v_ErrorFlags_ovenNotOpen, v_ErrorFlags_liftSwitchesUnplugged, v_ErrorFlags_liftPinchError,
