@@ -495,11 +495,11 @@ namespace CmdSetApi.BRIRONOR
 
             if (commType == CommType.NABTO) {
                 // 15 matches CNUM_APPLY_LOAD.
-                return CreateJsonRequestString(15, "ApplyLoad", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_APPLY_LOAD, "ApplyLoad", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(15, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_APPLY_LOAD, cmdParameters);
             }
             else
             {
@@ -516,13 +516,13 @@ namespace CmdSetApi.BRIRONOR
             cmdParameters.Add(new NabtoCmdParam("DebugLevel", ((int)DebugLevel).ToString(), CmdParamTypes.UINT8, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(1002, "EnableDebugOut", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_ENABLEDEBUGOUT, "EnableDebugOut", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
                 // The serial form sends the values without names, so parameter order is all the
                 // device receives.
-                return CreateSerialRequestString(1002, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_ENABLEDEBUGOUT, cmdParameters);
             }
             else
             {
@@ -540,11 +540,11 @@ namespace CmdSetApi.BRIRONOR
 
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(1000, "ForceProperCurrentCmd", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_FORCE_PROPER_CURRENT_CMD, "ForceProperCurrentCmd", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(1000, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_FORCE_PROPER_CURRENT_CMD, cmdParameters);
             }
             else
             {
@@ -561,13 +561,13 @@ namespace CmdSetApi.BRIRONOR
             rParameters.Add(new NabtoCmdParam("DeflectionOffset", CmdParamTypes.INT32, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(9, "GetDeflectionScaling", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_DEFLECTION_SCALING, "GetDeflectionScaling", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
                 // Serial requests omit rParameters; the reply layout is known only by command
                 // number.
-                return CreateSerialRequestString(9, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_DEFLECTION_SCALING, cmdParameters);
             }
             else
             {
@@ -584,11 +584,11 @@ namespace CmdSetApi.BRIRONOR
             rParameters.Add(new NabtoCmdParam("LegacyDeflectionOffset", CmdParamTypes.INT32, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(11, "GetLegacyDeflectionScaling", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_LEGACY_DEFLECTION_SCALING, "GetLegacyDeflectionScaling", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(11, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_LEGACY_DEFLECTION_SCALING, cmdParameters);
             }
             else
             {
@@ -605,11 +605,11 @@ namespace CmdSetApi.BRIRONOR
             rParameters.Add(new NabtoCmdParam("LegacyLoadOffset", CmdParamTypes.INT32, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(12, "GetLegacyLoadScaling", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_LEGACY_LOAD_SCALING, "GetLegacyLoadScaling", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(12, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_LEGACY_LOAD_SCALING, cmdParameters);
             }
             else
             {
@@ -633,11 +633,11 @@ namespace CmdSetApi.BRIRONOR
             rParameters.Add(new NabtoCmdParam("LegacyStatusFlags", CmdParamTypes.UINT8, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(8, "GetLegacyStatus", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_LEGACY_STATUS, "GetLegacyStatus", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(8, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_LEGACY_STATUS, cmdParameters);
             }
             else
             {
@@ -654,11 +654,11 @@ namespace CmdSetApi.BRIRONOR
             rParameters.Add(new NabtoCmdParam("LegacyTempOffset", CmdParamTypes.INT32, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(13, "GetLegacyTempScaling", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_LEGACY_TEMP_SCALING, "GetLegacyTempScaling", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(13, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_LEGACY_TEMP_SCALING, cmdParameters);
             }
             else
             {
@@ -675,11 +675,11 @@ namespace CmdSetApi.BRIRONOR
             rParameters.Add(new NabtoCmdParam("LoadOffset", CmdParamTypes.INT32, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(10, "GetLoadScaling", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_LOAD_SCALING, "GetLoadScaling", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(10, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_LOAD_SCALING, cmdParameters);
             }
             else
             {
@@ -697,11 +697,11 @@ namespace CmdSetApi.BRIRONOR
             rParameters.Add(new NabtoCmdParam("RawTemp", CmdParamTypes.INT32, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(14, "GetRawReadings", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_RAW_READINGS, "GetRawReadings", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(14, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_RAW_READINGS, cmdParameters);
             }
             else
             {
@@ -731,11 +731,11 @@ namespace CmdSetApi.BRIRONOR
             rParameters.Add(new NabtoCmdParam("WDstatus", CmdParamTypes.UINT8, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(4, "GetStatus", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_STATUS, "GetStatus", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(4, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_STATUS, cmdParameters);
             }
             else
             {
@@ -751,11 +751,11 @@ namespace CmdSetApi.BRIRONOR
             rParameters.Add(new NabtoCmdParam("CurrentTargetTemp", CmdParamTypes.INT32, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(22, "GetTargetTemp", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_TARGET_TEMP, "GetTargetTemp", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(22, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_TARGET_TEMP, cmdParameters);
             }
             else
             {
@@ -772,11 +772,11 @@ namespace CmdSetApi.BRIRONOR
             rParameters.Add(new NabtoCmdParam("CurrentTargetTempLegacy", CmdParamTypes.INT16, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(23, "GetTargetTempLegacy", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_TARGET_TEMP_LEGACY, "GetTargetTempLegacy", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(23, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_TARGET_TEMP_LEGACY, cmdParameters);
             }
             else
             {
@@ -791,11 +791,11 @@ namespace CmdSetApi.BRIRONOR
 
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(1001, "SavePID", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SAVEPID, "SavePID", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(1001, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SAVEPID, cmdParameters);
             }
             else
             {
@@ -814,11 +814,11 @@ namespace CmdSetApi.BRIRONOR
             cmdParameters.Add(new NabtoCmdParam("TargetTemp", TargetTemp.ToString(), CmdParamTypes.INT32, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(20, "SetBathTemp", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_BATH_TEMP, "SetBathTemp", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(20, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_BATH_TEMP, cmdParameters);
             }
             else
             {
@@ -837,11 +837,11 @@ namespace CmdSetApi.BRIRONOR
             cmdParameters.Add(new NabtoCmdParam("TargetTempLegacy", TargetTempLegacy.ToString(), CmdParamTypes.INT16, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(21, "SetBathTempLegacy", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_BATH_TEMP_LEGACY, "SetBathTempLegacy", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(21, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_BATH_TEMP_LEGACY, cmdParameters);
             }
             else
             {
@@ -857,11 +857,11 @@ namespace CmdSetApi.BRIRONOR
             cmdParameters.Add(new NabtoCmdParam("DeflectionReference", DeflectionReference.ToString(), CmdParamTypes.INT32, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(5, "SetDeflectionReference", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_DEFLECTION_REFERENCE, "SetDeflectionReference", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(5, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_DEFLECTION_REFERENCE, cmdParameters);
             }
             else
             {
@@ -881,11 +881,11 @@ namespace CmdSetApi.BRIRONOR
             cmdParameters.Add(new NabtoCmdParam("ExcitationFreq", ExcitationFreq.ToString(), CmdParamTypes.UINT32, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(6, "SetExcitationFreq", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_EXCITATION_FREQUENCY, "SetExcitationFreq", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(6, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_EXCITATION_FREQUENCY, cmdParameters);
             }
             else
             {
@@ -901,11 +901,11 @@ namespace CmdSetApi.BRIRONOR
             cmdParameters.Add(new NabtoCmdParam("LegacyStream", ((int)LegacyStream).ToString(), CmdParamTypes.UINT8, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(17, "SetLegacyReportStreaming", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_LEGACY_REPORT_STREAMING, "SetLegacyReportStreaming", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(17, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_LEGACY_REPORT_STREAMING, cmdParameters);
             }
             else
             {
@@ -927,11 +927,11 @@ namespace CmdSetApi.BRIRONOR
             cmdParameters.Add(new NabtoCmdParam("Offset", Offset.ToString(), CmdParamTypes.INT32, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(7, "SetSensorScaling", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_SENSOR_SCALING, "SetSensorScaling", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(7, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_SENSOR_SCALING, cmdParameters);
             }
             else
             {
@@ -950,11 +950,11 @@ namespace CmdSetApi.BRIRONOR
             cmdParameters.Add(new NabtoCmdParam("TempCntrlMode", TempCntrlMode.ToString(), CmdParamTypes.UINT8, false));
 
             if (commType == CommType.NABTO) {
-                return CreateJsonRequestString(18, "SetTempCntrlMode", cmdParameters, rParameters);
+                return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_TEMPERATURE_CONTROL_MODE, "SetTempCntrlMode", cmdParameters, rParameters);
             }
             else if (commType == CommType.SERIAL)
             {
-                return CreateSerialRequestString(18, cmdParameters);
+                return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_TEMPERATURE_CONTROL_MODE, cmdParameters);
             }
             else
             {

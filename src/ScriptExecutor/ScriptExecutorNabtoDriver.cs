@@ -99,12 +99,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(2, "add", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_ADD, "add", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(2, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_ADD, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -122,12 +122,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(3, "addc", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_ADDC, "addc", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(3, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_ADDC, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -141,12 +141,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(36, "And", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_AND, "And", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(36, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_AND, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -160,12 +160,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(37, "Andc", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_ANDC, "Andc", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(37, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_ANDC, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -182,12 +182,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(1035, "ApplyLabel", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_APPLY_LABEL, "ApplyLabel", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(1035, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_APPLY_LABEL, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -208,12 +208,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(16, "call", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_CALL, "call", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(16, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_CALL, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -235,12 +235,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(18, "call2", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_CALL2, "call2", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(18, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_CALL2, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -265,12 +265,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(1039, "call3", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_CALL3, "call3", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(1039, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_CALL3, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -287,12 +287,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(34, "Comment", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_COMMENT, "Comment", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(34, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_COMMENT, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -306,12 +306,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(10, "eq", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_EQ, "eq", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(10, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_EQ, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -325,12 +325,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(11, "eqc", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_EQC, "eqc", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(11, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_EQC, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -346,12 +346,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(1036, "GetLabel", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_LABEL, "GetLabel", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(1036, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_LABEL, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -366,12 +366,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(1038, "GetNumLabels", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_NUM_LABELS, "GetNumLabels", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(1038, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_NUM_LABELS, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -388,12 +388,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(4, "GetStatus", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GETSTATUS, "GetStatus", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(4, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GETSTATUS, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -407,12 +407,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(26, "GetVars", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GETVARS, "GetVars", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(26, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GETVARS, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -426,12 +426,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(6, "gt", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GT, "gt", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(6, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GT, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -445,12 +445,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(7, "gtc", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GTC, "gtc", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(7, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GTC, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -467,12 +467,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(30, "jmp", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_JMP, "jmp", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(30, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_JMP, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -485,12 +485,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(13, "jmpc", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_JMPC, "jmpc", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(13, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_JMPC, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -503,12 +503,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(12, "jmpcr", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_JMPCR, "jmpcr", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(12, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_JMPCR, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -521,12 +521,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(14, "jmpnc", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_JMPNC, "jmpnc", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(14, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_JMPNC, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -539,12 +539,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(15, "jmpncr", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_JMPNCR, "jmpncr", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(15, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_JMPNCR, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -557,12 +557,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(24, "jmpnzr", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_JMPNZR, "jmpnzr", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(24, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_JMPNZR, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -575,12 +575,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(31, "jmpr", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_JMPR, "jmpr", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(31, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_JMPR, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -593,12 +593,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(21, "jmpz", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_JMPZ, "jmpz", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(21, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_JMPZ, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -611,12 +611,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(23, "jmpzr", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_JMPZR, "jmpzr", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(23, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_JMPZR, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -629,12 +629,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(22, "jumpnz", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_JUMPNZ, "jumpnz", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(22, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_JUMPNZ, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -648,12 +648,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(17, "load", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_LOAD, "load", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(17, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_LOAD, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -667,12 +667,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(1, "loadc", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_LOADC, "loadc", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(1, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_LOADC, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -686,12 +686,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(8, "lt", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_LT, "lt", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(8, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_LT, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -705,12 +705,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(9, "ltc", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_LTC, "ltc", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(9, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_LTC, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -724,12 +724,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(38, "Or", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_OR, "Or", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(38, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_OR, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -743,12 +743,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(39, "orc", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_ORC, "orc", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(39, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_ORC, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -763,12 +763,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(32, "response", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_RESPONSE, "response", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(32, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_RESPONSE, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -784,12 +784,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(29, "ret", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_RET, "ret", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(29, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_RET, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -805,12 +805,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(1037, "SetLabel", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_LABEL, "SetLabel", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(1037, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_LABEL, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -824,12 +824,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(20, "sub", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SUB, "sub", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(20, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SUB, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -843,12 +843,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(5, "subc", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SUBC, "subc", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(5, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SUBC, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -861,12 +861,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(28, "subjmp", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SUBJMP, "subjmp", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(28, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SUBJMP, cmdParameters);
 
                   }
                   return "Invalid CommType";
@@ -879,12 +879,12 @@ namespace CmdSetApi.ScriptExecutor
 
                   if (commType == CommType.NABTO)
                   {
-                      return CreateJsonRequestString(27, "subjmpr", cmdParameters, returnParameters);
+                      return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SUBJMPR, "subjmpr", cmdParameters, returnParameters);
 
                   }
                   if (commType == CommType.SERIAL)
                   {
-                      return CreateSerialRequestString(27, cmdParameters);
+                      return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SUBJMPR, cmdParameters);
 
                   }
                   return "Invalid CommType";

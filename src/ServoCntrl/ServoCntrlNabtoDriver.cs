@@ -119,11 +119,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8207, "CalcPidCoef", parameters,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_CALCULATE_PID_COEFFICENTS, "CalcPidCoef", parameters,
                         rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8207, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_CALCULATE_PID_COEFFICENTS, parameters);
             }
 
             return "Invalid CommType";
@@ -146,11 +146,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8208,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_CHANGE_RAW_PID_SET_POINT,
                         "ChangeRawPIDSetPoint", parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8208, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_CHANGE_RAW_PID_SET_POINT, parameters);
             }
 
             return "Invalid CommType";
@@ -170,11 +170,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8219, "ClearHasHomed", parameters,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_CLEAR_HAS_HOMED, "ClearHasHomed", parameters,
                         rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8219, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_CLEAR_HAS_HOMED, parameters);
             }
 
             return "Invalid CommType";
@@ -191,11 +191,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8193, "DisableActuator",
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_DISABLE_ACTUATOR, "DisableActuator",
                         parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8193, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_DISABLE_ACTUATOR, parameters);
             }
 
             return "Invalid CommType";
@@ -212,11 +212,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8194, "EnableActuator",
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_ENABLE_ACTUATOR, "EnableActuator",
                         parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8194, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_ENABLE_ACTUATOR, parameters);
             }
 
             return "Invalid CommType";
@@ -233,10 +233,10 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8195, "FindHome", parameters, rParameters);
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_FIND_HOME, "FindHome", parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8195, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_FIND_HOME, parameters);
             }
 
             return "Invalid CommType";
@@ -257,11 +257,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8206,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_FORCE_ACTUATOR_STIMULUS,
                         "ForceActuatorStimulus", parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8206, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_FORCE_ACTUATOR_STIMULUS, parameters);
             }
 
             return "Invalid CommType";
@@ -279,11 +279,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8198, "GetCurrentStimulus",
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_CURRENT_PID_STIMULUS, "GetCurrentStimulus",
                         parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8198, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_CURRENT_PID_STIMULUS, parameters);
             }
 
             return "Invalid CommType";
@@ -308,11 +308,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8215, "GetDeadband", parameters,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_DEADBAND, "GetDeadband", parameters,
                         rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8215, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_DEADBAND, parameters);
             }
 
             return "Invalid CommType";
@@ -331,11 +331,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8199, "GetDGain", parameters,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_D_GAIN, "GetDGain", parameters,
                         rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8199, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_D_GAIN, parameters);
             }
 
             return "Invalid CommType";
@@ -354,11 +354,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8200, "GetIGain", parameters,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_I_GAIN, "GetIGain", parameters,
                         rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8200, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_I_GAIN, parameters);
             }
 
             return "Invalid CommType";
@@ -379,11 +379,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8211, "GetNumServos",
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_NUM_SERVOS, "GetNumServos",
                         parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8211, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_NUM_SERVOS, parameters);
             }
 
             return "Invalid CommType";
@@ -402,11 +402,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8201, "GetPGain", parameters,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_P_GAIN, "GetPGain", parameters,
                         rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8201, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_P_GAIN, parameters);
             }
 
             return "Invalid CommType";
@@ -425,11 +425,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8216, "GetPidUpdateRate",
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_PID_UPDATE_RATE, "GetPidUpdateRate",
                         parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8216, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_PID_UPDATE_RATE, parameters);
             }
 
             return "Invalid CommType";
@@ -450,11 +450,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8212, "GetServoName", parameters,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_SERVO_NAME, "GetServoName", parameters,
                         rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8212, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_SERVO_NAME, parameters);
             }
 
             return "Invalid CommType";
@@ -482,11 +482,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8192, "GetServoStatus", parameters,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_SERVO_STATUS, "GetServoStatus", parameters,
                         rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8192, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_SERVO_STATUS, parameters);
             }
 
             return "Invalid CommType";
@@ -506,11 +506,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8218, "GetStabilityParams",
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_STABILITY_PARAMETERS, "GetStabilityParams",
                         parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8218, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_STABILITY_PARAMETERS, parameters);
             }
 
             return "Invalid CommType";
@@ -528,11 +528,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8196, "RateControl", parameters,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_RATE_CONTROL, "RateControl", parameters,
                         rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8196, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_RATE_CONTROL, parameters);
             }
 
             return "Invalid CommType";
@@ -550,10 +550,10 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8213, "RunPID", parameters, rParameters);
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_RUN_PID, "RunPID", parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8213, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_RUN_PID, parameters);
             }
 
             return "Invalid CommType";
@@ -578,11 +578,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8204, "SetActuatorStimulusBounds",
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_ACTUATOR_STIMULUS_BOUNDS, "SetActuatorStimulusBounds",
                         parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8204, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_ACTUATOR_STIMULUS_BOUNDS, parameters);
             }
 
             return "Invalid CommType";
@@ -604,11 +604,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8202, "SetAvgWeight",
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_AVERAGE_WEIGHTING, "SetAvgWeight",
                         parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8202, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_AVERAGE_WEIGHTING, parameters);
             }
 
             return "Invalid CommType";
@@ -634,11 +634,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8214, "SetDeadband", parameters,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_DEADBAND, "SetDeadband", parameters,
                         rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8214, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_DEADBAND, parameters);
             }
 
             return "Invalid CommType";
@@ -655,11 +655,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8220, "SetHasHomed", parameters,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_HAS_HOMED, "SetHasHomed", parameters,
                         rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8220, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_HAS_HOMED, parameters);
             }
 
             return "Invalid CommType";
@@ -681,11 +681,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8205, "SetPidCoeff", parameters,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_PID_COEFFICIENTS, "SetPidCoeff", parameters,
                         rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8205, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_PID_COEFFICIENTS, parameters);
             }
 
             return "Invalid CommType";
@@ -704,11 +704,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8210, "SetPidUpdateRate",
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_PID_UPDATE_RATE, "SetPidUpdateRate",
                         parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8210, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_PID_UPDATE_RATE, parameters);
             }
 
             return "Invalid CommType";
@@ -726,11 +726,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8197, "SetPointControl", parameters,
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_POINT_CONTROL, "SetPointControl", parameters,
                         rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8197, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_POINT_CONTROL, parameters);
             }
 
             return "Invalid CommType";
@@ -754,11 +754,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8203, "SetPVBounds",
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_PROCESS_VARIABLE_BOUNDS, "SetPVBounds",
                         parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8203, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_PROCESS_VARIABLE_BOUNDS, parameters);
             }
 
             return "Invalid CommType";
@@ -781,11 +781,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8217, "SetStabilityParams",
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_SET_STABILITY_PARAMETERS, "SetStabilityParams",
                         parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8217, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_SET_STABILITY_PARAMETERS, parameters);
             }
 
             return "Invalid CommType";
@@ -804,11 +804,11 @@ namespace CmdSetApi.ServoCntrl
             {
                 case CommType.JSON:
 
-                    return CreateJsonRequestString(8209, "UpdateRawPidSetPoint",
+                    return CreateJsonRequestString((int)CurrentCmdEnum.CNUM_UPDATE_RAW_PID_SET_POINT, "UpdateRawPidSetPoint",
                         parameters, rParameters);
 
                 case CommType.SERIAL:
-                    return CreateSerialRequestString(8209, parameters);
+                    return CreateSerialRequestString((int)CurrentCmdEnum.CNUM_UPDATE_RAW_PID_SET_POINT, parameters);
             }
 
             return "Invalid CommType";

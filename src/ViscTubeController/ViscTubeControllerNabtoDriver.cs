@@ -369,11 +369,11 @@ namespace CmdSetApi.ViscTubeController
             rParams.Add(new NabtoCmdParam("Sensor3AbsTrip", CmdParamTypes.UINT16, false));
             if (commType == CommType.NABTO_JSON)
             {
-                return this.CreateJsonRequestString(0x4004, "ApplyRunTimeTrips", cmdParams, rParams);
+                return this.CreateJsonRequestString((int)CurrentCmdEnum.CNUM_APPLY_RUN_TIME_TRIPS, "ApplyRunTimeTrips", cmdParams, rParams);
             }
             else if (commType == CommType.SERIAL)
             {
-                return this.CreateSerialRequestString(0x4004, cmdParams);
+                return this.CreateSerialRequestString((int)CurrentCmdEnum.CNUM_APPLY_RUN_TIME_TRIPS, cmdParams);
             }
             return "Invalid CommType";
         }
@@ -392,11 +392,11 @@ namespace CmdSetApi.ViscTubeController
             if (commType == CommType.NABTO_JSON)
             {
                 // This command asks for no reply fields, so rParams goes out empty.
-                return this.CreateJsonRequestString(0x4002, "ApplySensorVoltsandTrips", cmdParams, rParams);
+                return this.CreateJsonRequestString((int)CurrentCmdEnum.CNUM_APPLY_SENSOR_VOLTAGES_AND_TRIP_POINTS, "ApplySensorVoltsandTrips", cmdParams, rParams);
             }
             else if (commType == CommType.SERIAL)
             {
-                return this.CreateSerialRequestString(0x4002, cmdParams);
+                return this.CreateSerialRequestString((int)CurrentCmdEnum.CNUM_APPLY_SENSOR_VOLTAGES_AND_TRIP_POINTS, cmdParams);
             }
             return "Invalid CommType";
         }
@@ -411,11 +411,11 @@ namespace CmdSetApi.ViscTubeController
             rParams.Add(new NabtoCmdParam("Sensor3AbsTrip", CmdParamTypes.UINT16, false));
             if (commType == CommType.NABTO_JSON)
             {
-                return this.CreateJsonRequestString(0x4003, "ApplyTripDelta", cmdParams, rParams);
+                return this.CreateJsonRequestString((int)CurrentCmdEnum.CNUM_APPLY_TRIP_DELTA, "ApplyTripDelta", cmdParams, rParams);
             }
             else if (commType == CommType.SERIAL)
             {
-                return this.CreateSerialRequestString(0x4003, cmdParams);
+                return this.CreateSerialRequestString((int)CurrentCmdEnum.CNUM_APPLY_TRIP_DELTA, cmdParams);
             }
             return "Invalid CommType";
         }
@@ -432,11 +432,11 @@ namespace CmdSetApi.ViscTubeController
                 // Commands 0 to 5 are queries and 0x4000 upward are actions taking arguments. No
                 // query here has cmdParams, so their serial form is just the number and a newline,
                 // for example "0\n".
-                return this.CreateJsonRequestString(0, "GetBoardInfo", cmdParams, rParams);
+                return this.CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_BOARD_INFORMATION, "GetBoardInfo", cmdParams, rParams);
             }
             else if (commType == CommType.SERIAL)
             {
-                return this.CreateSerialRequestString(0, cmdParams);
+                return this.CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_BOARD_INFORMATION, cmdParams);
             }
             return "Invalid CommType";
         }
@@ -447,11 +447,11 @@ namespace CmdSetApi.ViscTubeController
             rParams.Add(new NabtoCmdParam("CBusMaxFrequency", CmdParamTypes.UINT32, false));
             if (commType == CommType.NABTO_JSON)
             {
-                return this.CreateJsonRequestString(2, "GetCBusMaxFreq", cmdParams, rParams);
+                return this.CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_CENTRAL_BUS_MAX_FREQ, "GetCBusMaxFreq", cmdParams, rParams);
             }
             else if (commType == CommType.SERIAL)
             {
-                return this.CreateSerialRequestString(2, cmdParams);
+                return this.CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_CENTRAL_BUS_MAX_FREQ, cmdParams);
             }
             return "Invalid CommType";
         }
@@ -462,11 +462,11 @@ namespace CmdSetApi.ViscTubeController
             rParams.Add(new NabtoCmdParam("CBusMinAckDel", CmdParamTypes.UINT16, false));
             if (commType == CommType.NABTO_JSON)
             {
-                return this.CreateJsonRequestString(3, "GetCBusMinAckDelay", cmdParams, rParams);
+                return this.CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_CBUS_MIN_ACK_DELAY, "GetCBusMinAckDelay", cmdParams, rParams);
             }
             else if (commType == CommType.SERIAL)
             {
-                return this.CreateSerialRequestString(3, cmdParams);
+                return this.CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_CBUS_MIN_ACK_DELAY, cmdParams);
             }
             return "Invalid CommType";
         }
@@ -477,11 +477,11 @@ namespace CmdSetApi.ViscTubeController
             rParams.Add(new NabtoCmdParam("CBusVersion", CmdParamTypes.UINT16, false));
             if (commType == CommType.NABTO_JSON)
             {
-                return this.CreateJsonRequestString(1, "GetCBusVer", cmdParams, rParams);
+                return this.CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_CENTRAL_BUS_VERSION, "GetCBusVer", cmdParams, rParams);
             }
             else if (commType == CommType.SERIAL)
             {
-                return this.CreateSerialRequestString(1, cmdParams);
+                return this.CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_CENTRAL_BUS_VERSION, cmdParams);
             }
             return "Invalid CommType";
         }
@@ -503,11 +503,11 @@ namespace CmdSetApi.ViscTubeController
             rParams.Add(new NabtoCmdParam("Sensor3Power", CmdParamTypes.UINT16, false));
             if (commType == CommType.NABTO_JSON)
             {
-                return this.CreateJsonRequestString(5, "GetDetailedStatus", cmdParams, rParams);
+                return this.CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_DETAILED_STATUS, "GetDetailedStatus", cmdParams, rParams);
             }
             else if (commType == CommType.SERIAL)
             {
-                return this.CreateSerialRequestString(5, cmdParams);
+                return this.CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_DETAILED_STATUS, cmdParams);
             }
             return "Invalid CommType";
         }
@@ -528,11 +528,11 @@ namespace CmdSetApi.ViscTubeController
             rParams.Add(new NabtoCmdParam("LastEfflux", CmdParamTypes.UINT32, false));
             if (commType == CommType.NABTO_JSON)
             {
-                return this.CreateJsonRequestString(4, "GetStatus", cmdParams, rParams);
+                return this.CreateJsonRequestString((int)CurrentCmdEnum.CNUM_GET_STATUS, "GetStatus", cmdParams, rParams);
             }
             else if (commType == CommType.SERIAL)
             {
-                return this.CreateSerialRequestString(4, cmdParams);
+                return this.CreateSerialRequestString((int)CurrentCmdEnum.CNUM_GET_STATUS, cmdParams);
             }
             return "Invalid CommType";
         }
@@ -545,11 +545,11 @@ namespace CmdSetApi.ViscTubeController
             cmdParams.Add(new NabtoCmdParam("sensorAlgoNum", ((int)sensorAlgoNum).ToString(), CmdParamTypes.UINT8, false));
             if (commType == CommType.NABTO_JSON)
             {
-                return this.CreateJsonRequestString(0x4000, "StartTiming", cmdParams, rParams);
+                return this.CreateJsonRequestString((int)CurrentCmdEnum.CNUM_START_TIMING, "StartTiming", cmdParams, rParams);
             }
             else if (commType == CommType.SERIAL)
             {
-                return this.CreateSerialRequestString(0x4000, cmdParams);
+                return this.CreateSerialRequestString((int)CurrentCmdEnum.CNUM_START_TIMING, cmdParams);
             }
             return "Invalid CommType";
         }
@@ -560,11 +560,11 @@ namespace CmdSetApi.ViscTubeController
             cmdParams.Add(new NabtoCmdParam("PowerLevel", PowerLevel.ToString(), CmdParamTypes.UINT16, false));
             if (commType == CommType.NABTO_JSON)
             {
-                return this.CreateJsonRequestString(0x4001, "TrainTubeSensors", cmdParams, rParams);
+                return this.CreateJsonRequestString((int)CurrentCmdEnum.CNUM_TRAIN_TUBE_SENSORS, "TrainTubeSensors", cmdParams, rParams);
             }
             else if (commType == CommType.SERIAL)
             {
-                return this.CreateSerialRequestString(0x4001, cmdParams);
+                return this.CreateSerialRequestString((int)CurrentCmdEnum.CNUM_TRAIN_TUBE_SENSORS, cmdParams);
             }
             return "Invalid CommType";
         }
