@@ -230,64 +230,64 @@ namespace CmdSetApi.RubyMaster
                     uint.TryParse(param.Value, out uint temp);
                     // Each flag is the bit shifted down to position 0 and masked with 1, so
                     // comparing with 1 tests exactly that one bit.
-                    var bool1 = (temp & 0b1) == 1;
-                    var bool2 = ((temp >> 1) & 0b1) == 1;
-                    var bool3 = ((temp >> 2) & 0b1) == 1;
-                    var bool4 = ((temp >> 3) & 0b1) == 1;
-                    var bool5 = ((temp >> 4) & 0b1) == 1;
-                    var bool6 = ((temp >> 5) & 0b1) == 1;
-                    var bool7 = ((temp >> 6) & 0b1) == 1;
+                    var sdcardnotpresent = (temp & 0b1) == 1;
+                    var touch = ((temp >> 1) & 0b1) == 1;
+                    var notinitialized = ((temp >> 2) & 0b1) == 1;
+                    var motornotinit = ((temp >> 3) & 0b1) == 1;
+                    var zaxistimeout = ((temp >> 4) & 0b1) == 1;
+                    var lifttimeout = ((temp >> 5) & 0b1) == 1;
+                    var sdcarderror = ((temp >> 6) & 0b1) == 1;
                     // Bits 7, 8 and 13 to 21 are skipped here, just as in the list constructor.
                     // The two bit maps must stay identical, or the same device word will decode to
                     // different flags.
-                    var bool10 = ((temp >> 9) & 0b1) == 1;
-                    var bool11 = ((temp >> 10) & 0b1) == 1;
-                    var bool12 = ((temp >> 11) & 0b1) == 1;
-                    var bool13 = ((temp >> 12) & 0b1) == 1;
-                    var bool23 = ((temp >> 22) & 0b1) == 1;
-                    var bool24 = ((temp >> 23) & 0b1) == 1;
-                    var bool25 = ((temp >> 24) & 0b1) == 1;
-                    var bool26 = ((temp >> 25) & 0b1) == 1;
-                    var bool27 = ((temp >> 26) & 0b1) == 1;
-                    var bool28 = ((temp >> 27) & 0b1) == 1;
-                    this.ErrorBits = new ErrorBitsBF(bool1, bool2, bool3, bool4, bool5, bool6, bool7, bool10, bool11, bool12, bool13, bool23, bool24, bool25, bool26, bool27, bool28);
+                    var rservo = ((temp >> 9) & 0b1) == 1;
+                    var rdaughter = ((temp >> 10) & 0b1) == 1;
+                    var centralbus = ((temp >> 11) & 0b1) == 1;
+                    var interperror = ((temp >> 12) & 0b1) == 1;
+                    var waitfortemp = ((temp >> 22) & 0b1) == 1;
+                    var nfOverweight = ((temp >> 23) & 0b1) == 1;
+                    var nfInit = ((temp >> 24) & 0b1) == 1;
+                    var nfNoise = ((temp >> 25) & 0b1) == 1;
+                    var normalforce = ((temp >> 26) & 0b1) == 1;
+                    var motorinittimeout = ((temp >> 27) & 0b1) == 1;
+                    this.ErrorBits = new ErrorBitsBF(sdcardnotpresent, touch, notinitialized, motornotinit, zaxistimeout, lifttimeout, sdcarderror, rservo, rdaughter, centralbus, interperror, waitfortemp, nfOverweight, nfInit, nfNoise, normalforce, motorinittimeout);
                 }
                 // This is also decimal in this form. Bits 8 and 10 are skipped, and the rest map
                 // in ascending order onto the StatusBitsBF arguments.
                 if (param.Name.Equals("StatusBits")) {
                     uint.TryParse(param.Value, out uint temp);
-                    var bool1 = ((temp) & 0b1) == 1;
-                    var bool2 = ((temp >> 1) & 0b1) == 1;
-                    var bool3 = ((temp >> 2) & 0b1) == 1;
-                    var bool4 = ((temp >> 3) & 0b1) == 1;
-                    var bool5 = ((temp >> 4) & 0b1) == 1;
-                    var bool6 = ((temp >> 5) & 0b1) == 1;
-                    var bool7 = ((temp >> 6) & 0b1) == 1;
-                    var bool8 = ((temp >> 7) & 0b1) == 1;
-                    var bool10 = ((temp >> 9) & 0b1) == 1;
-                    var bool12 = ((temp >> 11) & 0b1) == 1;
-                    var bool13 = ((temp >> 12) & 0b1) == 1;
-                    var bool14 = ((temp >> 13) & 0b1) == 1;
-                    var bool15 = ((temp >> 14) & 0b1) == 1;
-                    var bool16 = ((temp >> 15) & 0b1) == 1;
-                    var bool17 = ((temp >> 16) & 0b1) == 1;
-                    this.StatusBits = new StatusBitsBF(bool1, bool2, bool3, bool4, bool5, bool6, bool7, bool8, bool10, bool12, bool13, bool14, bool15, bool16, bool17);
+                    var abort = ((temp) & 0b1) == 1;
+                    var sampleloaded = ((temp >> 1) & 0b1) == 1;
+                    var ready = ((temp >> 2) & 0b1) == 1;
+                    var scriptrunning = ((temp >> 3) & 0b1) == 1;
+                    var networkgood = ((temp >> 4) & 0b1) == 1;
+                    var waitingfortemp = ((temp >> 5) & 0b1) == 1;
+                    var calibration = ((temp >> 6) & 0b1) == 1;
+                    var userprompt = ((temp >> 7) & 0b1) == 1;
+                    var waitfortempwarn = ((temp >> 9) & 0b1) == 1;
+                    var printready = ((temp >> 11) & 0b1) == 1;
+                    var testrunning = ((temp >> 12) & 0b1) == 1;
+                    var globalloaded = ((temp >> 13) & 0b1) == 1;
+                    var rotorlock = ((temp >> 14) & 0b1) == 1;
+                    var requirefreshrubyservo = ((temp >> 15) & 0b1) == 1;
+                    var atomcalibration = ((temp >> 16) & 0b1) == 1;
+                    this.StatusBits = new StatusBitsBF(abort, sampleloaded, ready, scriptrunning, networkgood, waitingfortemp, calibration, userprompt, waitfortempwarn, printready, testrunning, globalloaded, rotorlock, requirefreshrubyservo, atomcalibration);
                 }
                 // The interpolator word is parsed as signed int here too. Bits 8 and 10 are
                 // skipped, giving ten flags for ten arguments.
                 if (param.Name.Equals("InterpStat")) {
                     int.TryParse(param.Value, out int temp);
-                    var bool1 = ((temp) & 0b1) == 1;
-                    var bool2 = ((temp >> 1) & 0b1) == 1;
-                    var bool3 = ((temp >> 2) & 0b1) == 1;
-                    var bool4 = ((temp >> 3) & 0b1) == 1;
-                    var bool5 = ((temp >> 4) & 0b1) == 1;
-                    var bool6 = ((temp >> 5) & 0b1) == 1;
-                    var bool7 = ((temp >> 6) & 0b1) == 1;
-                    var bool8 = ((temp >> 7) & 0b1) == 1;
-                    var bool10 = ((temp >> 9) & 0b1) == 1;
-                    var bool12 = ((temp >> 11) & 0b1) == 1;
-                    this.InterpStat = new InterpStatBF(bool1, bool2, bool3, bool4, bool5, bool6, bool7, bool8, bool10, bool12);
+                    var adcOverflow = ((temp) & 0b1) == 1;
+                    var adcUnderflow = ((temp >> 1) & 0b1) == 1;
+                    var excessiveAdaption = ((temp >> 2) & 0b1) == 1;
+                    var speedLimitExceeded = ((temp >> 3) & 0b1) == 1;
+                    var overspeedWarning = ((temp >> 4) & 0b1) == 1;
+                    var fatalOverspeedFault = ((temp >> 5) & 0b1) == 1;
+                    var excessiveFilterLag = ((temp >> 6) & 0b1) == 1;
+                    var excessiveAbOutputLag = ((temp >> 7) & 0b1) == 1;
+                    var onewireInterfaceTimeout = ((temp >> 9) & 0b1) == 1;
+                    var externalCrystalFault = ((temp >> 11) & 0b1) == 1;
+                    this.InterpStat = new InterpStatBF(adcOverflow, adcUnderflow, excessiveAdaption, speedLimitExceeded, overspeedWarning, fatalOverspeedFault, excessiveFilterLag, excessiveAbOutputLag, onewireInterfaceTimeout, externalCrystalFault);
                 }
                 if (param.Name.Equals("InterpPos")) { int.TryParse(param.Value, out int temp); this.InterpPos = temp; }
                 if (param.Name.Equals("ComparPos")) { int.TryParse(param.Value, out int temp); this.ComparPos = temp; }
@@ -317,64 +317,63 @@ namespace CmdSetApi.RubyMaster
             // where the other fields fall back to 0. For example, "401" becomes 0x401 = 1025,
             // which sets bits 0 and 10, so only Sdcardnotpresent and Rdaughter become true.
             var errorRep = System.Convert.ToUInt32(parameters[1].Trim(), 16);
-            var bool1 = (errorRep & 0b1) == 1;
-            var bool2 = ((errorRep >> 1) & 0b1) == 1;
-            var bool3 = ((errorRep >> 2) & 0b1) == 1;
-            var bool4 = ((errorRep >> 3) & 0b1) == 1;
-            var bool5 = ((errorRep >> 4) & 0b1) == 1;
-            var bool6 = ((errorRep >> 5) & 0b1) == 1;
-            var bool7 = ((errorRep >> 6) & 0b1) == 1;
-            // Bits 7 and 8 are not read, so the bool names jump from 7 to 10. Each name is the bit
-            // position plus one.
-            var bool10 = ((errorRep >> 9) & 0b1) == 1;
-            var bool11 = ((errorRep >> 10) & 0b1) == 1;
-            var bool12 = ((errorRep >> 11) & 0b1) == 1;
-            var bool13 = ((errorRep >> 12) & 0b1) == 1;
+            var sdcardnotpresent = (errorRep & 0b1) == 1;
+            var touch = ((errorRep >> 1) & 0b1) == 1;
+            var notinitialized = ((errorRep >> 2) & 0b1) == 1;
+            var motornotinit = ((errorRep >> 3) & 0b1) == 1;
+            var zaxistimeout = ((errorRep >> 4) & 0b1) == 1;
+            var lifttimeout = ((errorRep >> 5) & 0b1) == 1;
+            var sdcarderror = ((errorRep >> 6) & 0b1) == 1;
+            // Bits 7 and 8 are not read.
+            var rservo = ((errorRep >> 9) & 0b1) == 1;
+            var rdaughter = ((errorRep >> 10) & 0b1) == 1;
+            var centralbus = ((errorRep >> 11) & 0b1) == 1;
+            var interperror = ((errorRep >> 12) & 0b1) == 1;
             // Bits 13 to 21 are not read either. Together with the gap above, that leaves
             // seventeen bits for the seventeen ErrorBitsBF arguments, passed in ascending bit
             // order.
-            var bool23 = ((errorRep >> 22) & 0b1) == 1;
-            var bool24 = ((errorRep >> 23) & 0b1) == 1;
-            var bool25 = ((errorRep >> 24) & 0b1) == 1;
-            var bool26 = ((errorRep >> 25) & 0b1) == 1;
-            var bool27 = ((errorRep >> 26) & 0b1) == 1;
-            var bool28 = ((errorRep >> 27) & 0b1) == 1;
-            this.ErrorBits = new ErrorBitsBF(bool1, bool2, bool3, bool4, bool5, bool6, bool7, bool10, bool11, bool12, bool13, bool23, bool24, bool25, bool26, bool27, bool28);
+            var waitfortemp = ((errorRep >> 22) & 0b1) == 1;
+            var nfOverweight = ((errorRep >> 23) & 0b1) == 1;
+            var nfInit = ((errorRep >> 24) & 0b1) == 1;
+            var nfNoise = ((errorRep >> 25) & 0b1) == 1;
+            var normalforce = ((errorRep >> 26) & 0b1) == 1;
+            var motorinittimeout = ((errorRep >> 27) & 0b1) == 1;
+            this.ErrorBits = new ErrorBitsBF(sdcardnotpresent, touch, notinitialized, motornotinit, zaxistimeout, lifttimeout, sdcarderror, rservo, rdaughter, centralbus, interperror, waitfortemp, nfOverweight, nfInit, nfNoise, normalforce, motorinittimeout);
             // The status word is also hexadecimal in this form. Bits 8 and 10 are skipped, which
             // leaves fifteen bits for the fifteen StatusBitsBF arguments.
             var statusRep = System.Convert.ToUInt32(parameters[2].Trim(), 16);
-            var bool1b = ((statusRep) & 0b1) == 1;
-            var bool2b = ((statusRep >> 1) & 0b1) == 1;
-            var bool3b = ((statusRep >> 2) & 0b1) == 1;
-            var bool4b = ((statusRep >> 3) & 0b1) == 1;
-            var bool5b = ((statusRep >> 4) & 0b1) == 1;
-            var bool6b = ((statusRep >> 5) & 0b1) == 1;
-            var bool7b = ((statusRep >> 6) & 0b1) == 1;
-            var bool8b = ((statusRep >> 7) & 0b1) == 1;
-            var bool10b = ((statusRep >> 9) & 0b1) == 1;
-            var bool12b = ((statusRep >> 11) & 0b1) == 1;
-            var bool13b = ((statusRep >> 12) & 0b1) == 1;
-            var bool14b = ((statusRep >> 13) & 0b1) == 1;
-            var bool15b = ((statusRep >> 14) & 0b1) == 1;
-            var bool16b = ((statusRep >> 15) & 0b1) == 1;
-            var bool17b = ((statusRep >> 16) & 0b1) == 1;
-            this.StatusBits = new StatusBitsBF(bool1b, bool2b, bool3b, bool4b, bool5b, bool6b, bool7b, bool8b, bool10b, bool12b, bool13b, bool14b, bool15b, bool16b, bool17b);
+            var abort = ((statusRep) & 0b1) == 1;
+            var sampleloaded = ((statusRep >> 1) & 0b1) == 1;
+            var ready = ((statusRep >> 2) & 0b1) == 1;
+            var scriptrunning = ((statusRep >> 3) & 0b1) == 1;
+            var networkgood = ((statusRep >> 4) & 0b1) == 1;
+            var waitingfortemp = ((statusRep >> 5) & 0b1) == 1;
+            var calibration = ((statusRep >> 6) & 0b1) == 1;
+            var userprompt = ((statusRep >> 7) & 0b1) == 1;
+            var waitfortempwarn = ((statusRep >> 9) & 0b1) == 1;
+            var printready = ((statusRep >> 11) & 0b1) == 1;
+            var testrunning = ((statusRep >> 12) & 0b1) == 1;
+            var globalloaded = ((statusRep >> 13) & 0b1) == 1;
+            var rotorlock = ((statusRep >> 14) & 0b1) == 1;
+            var requirefreshrubyservo = ((statusRep >> 15) & 0b1) == 1;
+            var atomcalibration = ((statusRep >> 16) & 0b1) == 1;
+            this.StatusBits = new StatusBitsBF(abort, sampleloaded, ready, scriptrunning, networkgood, waitingfortemp, calibration, userprompt, waitfortempwarn, printready, testrunning, globalloaded, rotorlock, requirefreshrubyservo, atomcalibration);
             // The interpolator word is parsed as signed decimal, not hexadecimal, and unparsable
             // text becomes 0, which clears every InterpStat flag. Bits 8 and 10 are skipped, so
             // bit 7 maps to ExcessiveAbOutputLag, bit 9 to OnewireInterfaceTimeout and bit 11 to
             // ExternalCrystalFault.
             int.TryParse(parameters[3].Trim(), out int interRep);
-            var bool1c = ((interRep) & 0b1) == 1;
-            var bool2c = ((interRep >> 1) & 0b1) == 1;
-            var bool3c = ((interRep >> 2) & 0b1) == 1;
-            var bool4c = ((interRep >> 3) & 0b1) == 1;
-            var bool5c = ((interRep >> 4) & 0b1) == 1;
-            var bool6c = ((interRep >> 5) & 0b1) == 1;
-            var bool7c = ((interRep >> 6) & 0b1) == 1;
-            var bool8c = ((interRep >> 7) & 0b1) == 1;
-            var bool10c = ((interRep >> 9) & 0b1) == 1;
-            var bool12c = ((interRep >> 11) & 0b1) == 1;
-            this.InterpStat = new InterpStatBF(bool1c, bool2c, bool3c, bool4c, bool5c, bool6c, bool7c, bool8c, bool10c, bool12c);
+            var adcOverflow = ((interRep) & 0b1) == 1;
+            var adcUnderflow = ((interRep >> 1) & 0b1) == 1;
+            var excessiveAdaption = ((interRep >> 2) & 0b1) == 1;
+            var speedLimitExceeded = ((interRep >> 3) & 0b1) == 1;
+            var overspeedWarning = ((interRep >> 4) & 0b1) == 1;
+            var fatalOverspeedFault = ((interRep >> 5) & 0b1) == 1;
+            var excessiveFilterLag = ((interRep >> 6) & 0b1) == 1;
+            var excessiveAbOutputLag = ((interRep >> 7) & 0b1) == 1;
+            var onewireInterfaceTimeout = ((interRep >> 9) & 0b1) == 1;
+            var externalCrystalFault = ((interRep >> 11) & 0b1) == 1;
+            this.InterpStat = new InterpStatBF(adcOverflow, adcUnderflow, excessiveAdaption, speedLimitExceeded, overspeedWarning, fatalOverspeedFault, excessiveFilterLag, excessiveAbOutputLag, onewireInterfaceTimeout, externalCrystalFault);
             int.TryParse(parameters[4].Trim(), out int interpPos); this.InterpPos = interpPos;
             int.TryParse(parameters[5].Trim(), out int comparPos); this.ComparPos = comparPos;
             int.TryParse(parameters[6].Trim(), out int normalForce); this.NormalForce = normalForce;
