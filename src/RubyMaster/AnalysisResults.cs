@@ -155,31 +155,31 @@ namespace CmdSetApi.RubyMaster
         {
             this.TestTempList = "";
 
-            int num = 0;
+            int resultStatus = 0;
             // Trim removes surrounding whitespace, so " 12 " parses as 12.
-            int.TryParse(parameters[0].Trim(), out num);
-            this.ResultStatus = num;
-            int num2 = 0;
-            int.TryParse(parameters[1].Trim(), out num2);
-            this.ToolType = num2;
-            int num3 = 0;
-            int.TryParse(parameters[2].Trim(), out num3);
-            bool Forceload = (num3 & 0b0001) == 0b0001;
-            bool Forcezero = ((num3 >> 1) & 0b0001) == 0b0001;
-            bool StrainStress = ((num3 >> 2) & 0b0001) == 0b0001;
-            bool Stoponfail = ((num3 >> 3) & 0b0001) == 0b0001;
-            bool Forceclean = ((num3 >> 4) & 0b0001) == 0b0001;
+            int.TryParse(parameters[0].Trim(), out resultStatus);
+            this.ResultStatus = resultStatus;
+            int toolType = 0;
+            int.TryParse(parameters[1].Trim(), out toolType);
+            this.ToolType = toolType;
+            int optionByte = 0;
+            int.TryParse(parameters[2].Trim(), out optionByte);
+            bool Forceload = (optionByte & 0b0001) == 0b0001;
+            bool Forcezero = ((optionByte >> 1) & 0b0001) == 0b0001;
+            bool StrainStress = ((optionByte >> 2) & 0b0001) == 0b0001;
+            bool Stoponfail = ((optionByte >> 3) & 0b0001) == 0b0001;
+            bool Forceclean = ((optionByte >> 4) & 0b0001) == 0b0001;
 
             // Bit 0 is Forceload, bit 1 Forcezero, bit 2 StrainStress, bit 3 Stoponfail and bit 4
             // Forceclean. For example, 0x0B (binary 01011) gives Forceload, Forcezero and
             // Stoponfail true, and the others false.
             this.OptionByte = new OptionByteBF(Forceload, Forcezero, StrainStress, Stoponfail, Forceclean);
-            int num4 = 0;
-            int.TryParse(parameters[3].Trim(), out num4);
-            this.LoadTemp = num4;
-            int num5 = 0;
-            int.TryParse(parameters[4].Trim(), out num5);
-            this.CleanTemp = num5;
+            int loadTemp = 0;
+            int.TryParse(parameters[3].Trim(), out loadTemp);
+            this.LoadTemp = loadTemp;
+            int cleanTemp = 0;
+            int.TryParse(parameters[4].Trim(), out cleanTemp);
+            this.CleanTemp = cleanTemp;
             // When the trimmed entry contains a space, everything after the first space is kept as
             // the text. For example, "T 150 170" becomes "150 170".
             if (parameters[5].Trim().Contains(" "))
@@ -187,42 +187,42 @@ namespace CmdSetApi.RubyMaster
                 string tmp = parameters[5].Trim();
                 this.TestTempList = tmp.Substring(tmp.IndexOf(' ') + 1);
             }
-            int num6 = 0;
-            int.TryParse(parameters[6].Trim(), out num6);
-            this.TempTolerance = num6;
-            int num7 = 0;
-            int.TryParse(parameters[7].Trim(), out num7);
-            this.tempEquilTime = num7;
-            int num8 = 0;
-            int.TryParse(parameters[8].Trim(), out num8);
-            this.TempDelayTime = num8;
-            int num9 = 0;
-            int.TryParse(parameters[9].Trim(), out num9);
-            this.TrimGap = num9;
-            int num10 = 0;
-            int.TryParse(parameters[10].Trim(), out num10);
-            this.TestGap = num10;
-            int num11 = 0;
-            int.TryParse(parameters[11].Trim(), out num11);
-            this.Target = num11;
-            uint num12 = 0U;
-            uint.TryParse(parameters[12].Trim(), out num12);
-            this.resultFreq = num12;
-            uint num13 = 0U;
-            uint.TryParse(parameters[13].Trim(), out num13);
-            this.DwellTime = num13;
-            uint num14 = 0U;
-            uint.TryParse(parameters[14].Trim(), out num14);
-            this.IntegralTime = num14;
-            int num15 = 0;
-            int.TryParse(parameters[15].Trim(), out num15);
-            this.PassFailTemp = num15;
-            int num16 = 0;
-            int.TryParse(parameters[16].Trim(), out num16);
-            this.Mod_Sin_Comparison = num16;
-            int num17 = 0;
-            int.TryParse(parameters[17].Trim(), out num17);
-            this.MeasurementNum = num17;
+            int tempTolerance = 0;
+            int.TryParse(parameters[6].Trim(), out tempTolerance);
+            this.TempTolerance = tempTolerance;
+            int tempEquilTime = 0;
+            int.TryParse(parameters[7].Trim(), out tempEquilTime);
+            this.tempEquilTime = tempEquilTime;
+            int tempDelayTime = 0;
+            int.TryParse(parameters[8].Trim(), out tempDelayTime);
+            this.TempDelayTime = tempDelayTime;
+            int trimGap = 0;
+            int.TryParse(parameters[9].Trim(), out trimGap);
+            this.TrimGap = trimGap;
+            int testGap = 0;
+            int.TryParse(parameters[10].Trim(), out testGap);
+            this.TestGap = testGap;
+            int target = 0;
+            int.TryParse(parameters[11].Trim(), out target);
+            this.Target = target;
+            uint resultFreq = 0U;
+            uint.TryParse(parameters[12].Trim(), out resultFreq);
+            this.resultFreq = resultFreq;
+            uint dwellTime = 0U;
+            uint.TryParse(parameters[13].Trim(), out dwellTime);
+            this.DwellTime = dwellTime;
+            uint integralTime = 0U;
+            uint.TryParse(parameters[14].Trim(), out integralTime);
+            this.IntegralTime = integralTime;
+            int passFailTemp = 0;
+            int.TryParse(parameters[15].Trim(), out passFailTemp);
+            this.PassFailTemp = passFailTemp;
+            int mod_Sin_Comparison = 0;
+            int.TryParse(parameters[16].Trim(), out mod_Sin_Comparison);
+            this.Mod_Sin_Comparison = mod_Sin_Comparison;
+            int measurementNum = 0;
+            int.TryParse(parameters[17].Trim(), out measurementNum);
+            this.MeasurementNum = measurementNum;
         }
 
         public int ResultStatus { get; set; }
@@ -421,13 +421,13 @@ namespace CmdSetApi.RubyMaster
             rSampleID = "";
             Operator = "";
 
-            uint num = 0U;
-            uint.TryParse(parameters[0].Trim(), out num);
-            this.DateTime = num;
-            int num2 = 0;
-            int.TryParse(parameters[1].Trim(), out num2);
-            this.TestEnum = num2;
-            uint num3 = 0U;
+            uint dateTime = 0U;
+            uint.TryParse(parameters[0].Trim(), out dateTime);
+            this.DateTime = dateTime;
+            int testEnum = 0;
+            int.TryParse(parameters[1].Trim(), out testEnum);
+            this.TestEnum = testEnum;
+            uint sampleLoadTime = 0U;
             if (parameters[2].Trim().Contains(" "))
             {
                 string tmp = parameters[2].Trim();
@@ -443,8 +443,8 @@ namespace CmdSetApi.RubyMaster
                 string tmp = parameters[4].Trim();
                 this.Operator = tmp.Substring(tmp.IndexOf(' ') + 1);
             }
-            uint.TryParse(parameters[5].Trim(), out num3);
-            this.SampleLoadTime = num3;
+            uint.TryParse(parameters[5].Trim(), out sampleLoadTime);
+            this.SampleLoadTime = sampleLoadTime;
         }
 
         public uint DateTime { get; set; }      
@@ -630,66 +630,66 @@ namespace CmdSetApi.RubyMaster
         /// </summary>
         public GetTestResultResp(List<string> parameters)
         {
-            int num = 0;
-            int.TryParse(parameters[0].Trim(), out num);
-            this.TestEnum = num;
-            int num2 = 0;
-            int.TryParse(parameters[1].Trim(), out num2);
-            this.ResultStatus = num2;
-            uint num3 = 0U;
-            uint.TryParse(parameters[2].Trim(), out num3);
-            this.DateTime = num3;
-            uint num4 = 0U;
-            uint.TryParse(parameters[3].Trim(), out num4);
-            this.resultFreq = num4;
-            uint num5 = 0U;
-            uint.TryParse(parameters[4].Trim(), out num5);
-            this.resultGp = num5;
-            uint num6 = 0U;
-            uint.TryParse(parameters[5].Trim(), out num6);
-            this.resultGpp = num6;
-            uint num7 = 0U;
-            uint.TryParse(parameters[6].Trim(), out num7);
-            this.resultModulus = num7;
-            int num8 = 0;
-            int.TryParse(parameters[7].Trim(), out num8);
-            this.resultModSin = num8;
-            int num9 = 0;
-            int.TryParse(parameters[8].Trim(), out num9);
-            this.resultMod_Sin = num9;
-            uint num10 = 0U;
-            uint.TryParse(parameters[9].Trim(), out num10);
-            this.resultGap = num10;
-            uint num11 = 0U;
-            uint.TryParse(parameters[10].Trim(), out num11);
-            this.resultNormalForce = num11;
-            uint num12 = 0U;
-            uint.TryParse(parameters[11].Trim(), out num12);
-            this.resultPhase = num12;
-            uint num13 = 0U;
-            uint.TryParse(parameters[12].Trim(), out num13);
-            this.resultRawPhase = num13;
-            uint num14 = 0U;
-            uint.TryParse(parameters[13].Trim(), out num14);
-            this.ShearRate = num14;
-            int num15 = 0;
-            int.TryParse(parameters[14].Trim(), out num15);
-            this.resultStrain = num15;
-            int num16 = 0;
-            int.TryParse(parameters[15].Trim(), out num16);
-            this.resultStress = num16;
-            int num17 = 0;
-            int.TryParse(parameters[16].Trim(), out num17);
-            this.resultTemp = num17;
-            uint num18 = 0U;
-            uint.TryParse(parameters[17].Trim(), out num18);
-            this.Viscosity = num18;
-            int num19 = 0;
-            int.TryParse(parameters[18].Trim(), out num19);
-            this.MeasurementNum = num19;
-            int num20 = 0;
-            int.TryParse(parameters[19].Trim(), out num20);
-            this.Mod_Sin_Comparison = num20;
+            int testEnum = 0;
+            int.TryParse(parameters[0].Trim(), out testEnum);
+            this.TestEnum = testEnum;
+            int resultStatus = 0;
+            int.TryParse(parameters[1].Trim(), out resultStatus);
+            this.ResultStatus = resultStatus;
+            uint dateTime = 0U;
+            uint.TryParse(parameters[2].Trim(), out dateTime);
+            this.DateTime = dateTime;
+            uint resultFreq = 0U;
+            uint.TryParse(parameters[3].Trim(), out resultFreq);
+            this.resultFreq = resultFreq;
+            uint resultGp = 0U;
+            uint.TryParse(parameters[4].Trim(), out resultGp);
+            this.resultGp = resultGp;
+            uint resultGpp = 0U;
+            uint.TryParse(parameters[5].Trim(), out resultGpp);
+            this.resultGpp = resultGpp;
+            uint resultModulus = 0U;
+            uint.TryParse(parameters[6].Trim(), out resultModulus);
+            this.resultModulus = resultModulus;
+            int resultModSin = 0;
+            int.TryParse(parameters[7].Trim(), out resultModSin);
+            this.resultModSin = resultModSin;
+            int resultMod_Sin = 0;
+            int.TryParse(parameters[8].Trim(), out resultMod_Sin);
+            this.resultMod_Sin = resultMod_Sin;
+            uint resultGap = 0U;
+            uint.TryParse(parameters[9].Trim(), out resultGap);
+            this.resultGap = resultGap;
+            uint resultNormalForce = 0U;
+            uint.TryParse(parameters[10].Trim(), out resultNormalForce);
+            this.resultNormalForce = resultNormalForce;
+            uint resultPhase = 0U;
+            uint.TryParse(parameters[11].Trim(), out resultPhase);
+            this.resultPhase = resultPhase;
+            uint resultRawPhase = 0U;
+            uint.TryParse(parameters[12].Trim(), out resultRawPhase);
+            this.resultRawPhase = resultRawPhase;
+            uint shearRate = 0U;
+            uint.TryParse(parameters[13].Trim(), out shearRate);
+            this.ShearRate = shearRate;
+            int resultStrain = 0;
+            int.TryParse(parameters[14].Trim(), out resultStrain);
+            this.resultStrain = resultStrain;
+            int resultStress = 0;
+            int.TryParse(parameters[15].Trim(), out resultStress);
+            this.resultStress = resultStress;
+            int resultTemp = 0;
+            int.TryParse(parameters[16].Trim(), out resultTemp);
+            this.resultTemp = resultTemp;
+            uint viscosity = 0U;
+            uint.TryParse(parameters[17].Trim(), out viscosity);
+            this.Viscosity = viscosity;
+            int measurementNum = 0;
+            int.TryParse(parameters[18].Trim(), out measurementNum);
+            this.MeasurementNum = measurementNum;
+            int mod_Sin_Comparison = 0;
+            int.TryParse(parameters[19].Trim(), out mod_Sin_Comparison);
+            this.Mod_Sin_Comparison = mod_Sin_Comparison;
         }
 
         public int TestEnum { get; set; }
@@ -873,24 +873,24 @@ namespace CmdSetApi.RubyMaster
         /// </summary>
         public GetToolParametersResp(List<string> parameters)
         {
-            int num = 0;
-            int.TryParse(parameters[0].Trim(), out num);
-            this.ToolType = num;
-            uint num2 = 0;
-            uint.TryParse(parameters[1].Trim(), out num2);
-            this.StressConstant = num2;
-            uint num3 = 0;
-            uint.TryParse(parameters[2].Trim(), out num3);
-            this.StrainConstant = num3;
-            int num4 = 0;
-            int.TryParse(parameters[3].Trim(), out num4);
-            this.ToolWeight = num4;
-            uint num5 = 0;
-            uint.TryParse(parameters[4].Trim(), out num5);
-            this.ToolGap = num5;
-            uint num6 = 0;
-            uint.TryParse(parameters[5].Trim(), out num6);
-            this.InertiaCorrection = num6;
+            int toolType = 0;
+            int.TryParse(parameters[0].Trim(), out toolType);
+            this.ToolType = toolType;
+            uint stressConstant = 0;
+            uint.TryParse(parameters[1].Trim(), out stressConstant);
+            this.StressConstant = stressConstant;
+            uint strainConstant = 0;
+            uint.TryParse(parameters[2].Trim(), out strainConstant);
+            this.StrainConstant = strainConstant;
+            int toolWeight = 0;
+            int.TryParse(parameters[3].Trim(), out toolWeight);
+            this.ToolWeight = toolWeight;
+            uint toolGap = 0;
+            uint.TryParse(parameters[4].Trim(), out toolGap);
+            this.ToolGap = toolGap;
+            uint inertiaCorrection = 0;
+            uint.TryParse(parameters[5].Trim(), out inertiaCorrection);
+            this.InertiaCorrection = inertiaCorrection;
         }
 
         public int ToolType { get; set; }
