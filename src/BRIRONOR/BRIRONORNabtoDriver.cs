@@ -158,33 +158,33 @@ namespace CmdSetApi.BRIRONOR
             int val;
             int.TryParse(parameters[2].Trim(), out val);
             this.deflectionAbs = val;
-            int val1;
-            int.TryParse(parameters[3].Trim(), out val1);
-            this.deflectionRel = val1;
+            int deflectionRel;
+            int.TryParse(parameters[3].Trim(), out deflectionRel);
+            this.deflectionRel = deflectionRel;
 
-            int val2;
-            int.TryParse(parameters[4].Trim(), out val2);
-            this.force = val2;
+            int force;
+            int.TryParse(parameters[4].Trim(), out force);
+            this.force = force;
 
-            int val3;
-            int.TryParse(parameters[5].Trim(), out val3);
-            this.temperature = val3;
+            int temperature;
+            int.TryParse(parameters[5].Trim(), out temperature);
+            this.temperature = temperature;
 
-            uint val4;
-            uint.TryParse(parameters[6].Trim(), out val4);
-            this.CurrentCmd = val4;
+            uint currentCmd;
+            uint.TryParse(parameters[6].Trim(), out currentCmd);
+            this.CurrentCmd = currentCmd;
 
-            int val5;
-            int.TryParse(parameters[7].Trim(), out val5);
-            this.TestState = val5;
+            int testState;
+            int.TryParse(parameters[7].Trim(), out testState);
+            this.TestState = testState;
 
-            int val6;
-            int.TryParse(parameters[8].Trim(), out val6);
-            this.LegacyCurentLoadItr = val6;
+            int legacyCurentLoadItr;
+            int.TryParse(parameters[8].Trim(), out legacyCurentLoadItr);
+            this.LegacyCurentLoadItr = legacyCurentLoadItr;
 
-            int val7;
-            int.TryParse(parameters[9].Trim(), out val7);
-            this.LegacyLoadDuration = val7;
+            int legacyLoadDuration;
+            int.TryParse(parameters[9].Trim(), out legacyLoadDuration);
+            this.LegacyLoadDuration = legacyLoadDuration;
 
             int byteBfVal1;
             int.TryParse(parameters[10].Trim(), out byteBfVal1);

@@ -144,10 +144,10 @@ namespace CmdSetApi.BRIRONOR
         {
             // Needs at least two entries, or indexing throws ArgumentOutOfRangeException; entries
             // past the second are ignored. Trim removes the padding left by splitting on commas.
-            Int32.TryParse(parameters[0].Trim(), out Int32 param0);
-            DeflectionGain = param0;
-            Int32.TryParse(parameters[1].Trim(), out Int32 param1);
-            DeflectionOffset = param1;
+            Int32.TryParse(parameters[0].Trim(), out Int32 deflectionGain);
+            DeflectionGain = deflectionGain;
+            Int32.TryParse(parameters[1].Trim(), out Int32 deflectionOffset);
+            DeflectionOffset = deflectionOffset;
         }
 
         public Int32 DeflectionGain { get; set;}
@@ -194,10 +194,10 @@ namespace CmdSetApi.BRIRONOR
 
         public GetLegacyDeflectionScalingResp(List<string> parameters)
         {
-            Int32.TryParse(parameters[0].Trim(), out Int32 param0);
-            LegacyDeflectionGain = param0;
-            Int32.TryParse(parameters[1].Trim(), out Int32 param1);
-            LegacyDeflectionOffset = param1;
+            Int32.TryParse(parameters[0].Trim(), out Int32 legacyDeflectionGain);
+            LegacyDeflectionGain = legacyDeflectionGain;
+            Int32.TryParse(parameters[1].Trim(), out Int32 legacyDeflectionOffset);
+            LegacyDeflectionOffset = legacyDeflectionOffset;
         }
 
         public Int32 LegacyDeflectionGain { get; set;}
@@ -237,10 +237,10 @@ namespace CmdSetApi.BRIRONOR
 
         public GetLegacyLoadScalingResp(List<string> parameters)
         {
-            Int32.TryParse(parameters[0].Trim(), out Int32 param0);
-            LegacyLoadGain = param0;
-            Int32.TryParse(parameters[1].Trim(), out Int32 param1);
-            LegacyLoadOffset = param1;
+            Int32.TryParse(parameters[0].Trim(), out Int32 legacyLoadGain);
+            LegacyLoadGain = legacyLoadGain;
+            Int32.TryParse(parameters[1].Trim(), out Int32 legacyLoadOffset);
+            LegacyLoadOffset = legacyLoadOffset;
         }
 
         public Int32 LegacyLoadGain { get; set;}
@@ -306,14 +306,14 @@ namespace CmdSetApi.BRIRONOR
         /// </summary>
         public GetLegacyStatusResp(List<string> parameters)
         {
-            Int32.TryParse(parameters[0].Trim(), out Int32 param0);
-            LegacyDeflection = param0;
-            Int32.TryParse(parameters[1].Trim(), out Int32 param1);
-            LegacyRawLoad = param1;
-            Int32.TryParse(parameters[2].Trim(), out Int32 param2);
-            LegacyLoad = param2;
-            Int32.TryParse(parameters[3].Trim(), out Int32 param3);
-            LegacyTemperature = param3;
+            Int32.TryParse(parameters[0].Trim(), out Int32 legacyDeflection);
+            LegacyDeflection = legacyDeflection;
+            Int32.TryParse(parameters[1].Trim(), out Int32 legacyRawLoad);
+            LegacyRawLoad = legacyRawLoad;
+            Int32.TryParse(parameters[2].Trim(), out Int32 legacyLoad);
+            LegacyLoad = legacyLoad;
+            Int32.TryParse(parameters[3].Trim(), out Int32 legacyTemperature);
+            LegacyTemperature = legacyTemperature;
             Int32.TryParse(parameters[4].Trim(), out Int32 param4);
             bool remoteFlag = ((param4 >> 0) & 1) == 1;
             bool loadFlag = ((param4 >> 1) & 1) == 1;
@@ -388,10 +388,10 @@ namespace CmdSetApi.BRIRONOR
 
         public GetLegacyTempScalingResp(List<string> parameters)
         {
-            Int32.TryParse(parameters[0].Trim(), out Int32 param0);
-            LegacyTempGain = param0;
-            Int32.TryParse(parameters[1].Trim(), out Int32 param1);
-            LegacyTempOffset = param1;
+            Int32.TryParse(parameters[0].Trim(), out Int32 legacyTempGain);
+            LegacyTempGain = legacyTempGain;
+            Int32.TryParse(parameters[1].Trim(), out Int32 legacyTempOffset);
+            LegacyTempOffset = legacyTempOffset;
         }
 
         public Int32 LegacyTempGain { get; set;}
@@ -431,10 +431,10 @@ namespace CmdSetApi.BRIRONOR
 
         public GetLoadScalingResp(List<string> parameters)
         {
-            Int32.TryParse(parameters[0].Trim(), out Int32 param0);
-            LoadGain = param0;
-            Int32.TryParse(parameters[1].Trim(), out Int32 param1);
-            LoadOffset = param1;
+            Int32.TryParse(parameters[0].Trim(), out Int32 loadGain);
+            LoadGain = loadGain;
+            Int32.TryParse(parameters[1].Trim(), out Int32 loadOffset);
+            LoadOffset = loadOffset;
         }
 
         public Int32 LoadGain { get; set;}
@@ -478,12 +478,12 @@ namespace CmdSetApi.BRIRONOR
         /// </summary>
         public GetRawReadingsResp(List<string> parameters)
         {
-            Int32.TryParse(parameters[0].Trim(), out Int32 param0);
-            RawDeflection = param0;
-            Int32.TryParse(parameters[1].Trim(), out Int32 param1);
-            RawLoad = param1;
-            Int32.TryParse(parameters[2].Trim(), out Int32 param2);
-            RawTemp = param2;
+            Int32.TryParse(parameters[0].Trim(), out Int32 rawDeflection);
+            RawDeflection = rawDeflection;
+            Int32.TryParse(parameters[1].Trim(), out Int32 rawLoad);
+            RawLoad = rawLoad;
+            Int32.TryParse(parameters[2].Trim(), out Int32 rawTemp);
+            RawTemp = rawTemp;
         }
 
         public Int32 RawDeflection { get; set;}

@@ -65,14 +65,14 @@ namespace CmdSetApi.BaseCmds
         public GetBoardInfoResp(List<string> parameters)
         {
             ProductName = "";
-            int.TryParse(parameters[0].Trim(), out int val1);
-            BoardType = val1;
-            int.TryParse(parameters[1].Trim(), out int val2);
-            BoardRev = val2;
-            int.TryParse(parameters[2].Trim(), out int val3);
-            BoardFWVersion = val3;
-            int.TryParse(parameters[3].Trim(), out int val4);
-            BoardSN = val4;
+            int.TryParse(parameters[0].Trim(), out int boardType);
+            BoardType = boardType;
+            int.TryParse(parameters[1].Trim(), out int boardRev);
+            BoardRev = boardRev;
+            int.TryParse(parameters[2].Trim(), out int boardFWVersion);
+            BoardFWVersion = boardFWVersion;
+            int.TryParse(parameters[3].Trim(), out int boardSN);
+            BoardSN = boardSN;
 
             // The product name is everything after the first space. For example, "12 Tube Ctl"
             // gives "Tube Ctl". A single word leaves ProductName empty.

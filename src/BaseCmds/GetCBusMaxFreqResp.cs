@@ -33,8 +33,8 @@ namespace CmdSetApi.BaseCmds
         public GetCBusMaxFreqResp(List<string> parameters)
         {
             // Needs at least one entry, or it throws.
-            uint.TryParse(parameters[0].Trim(), out uint val1);
-            CBusMaxFrequency = val1;
+            uint.TryParse(parameters[0].Trim(), out uint cBusMaxFrequency);
+            CBusMaxFrequency = cBusMaxFrequency;
         }
 
         /// <summary>

@@ -31,8 +31,8 @@ namespace CmdSetApi.BaseCmds
         public GetCBusMinAckDelayResp(List<string> parameters)
         {
             // Reads only the first entry. An empty list throws ArgumentOutOfRangeException.
-            int.TryParse(parameters[0].Trim(), out int val1);
-            CBusMinAckDel = val1;
+            int.TryParse(parameters[0].Trim(), out int cBusMinAckDel);
+            CBusMinAckDel = cBusMinAckDel;
         }
 
         /// <summary>

@@ -30,8 +30,8 @@ namespace CmdSetApi.BaseCmds
         public GetCBusVerResp(List<string> parameters)
         {
             // Reads only the first entry. An empty list throws.
-            int.TryParse(parameters[0].Trim(), out int val1);
-            CBusVersion = val1;
+            int.TryParse(parameters[0].Trim(), out int cBusVersion);
+            CBusVersion = cBusVersion;
         }
 
         /// <summary>

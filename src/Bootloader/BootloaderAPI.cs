@@ -149,9 +149,9 @@ namespace CmdSetApi.Bootloader
             uint.TryParse(parameters[0].Trim(), out paramValue);
             FlashAppStart = paramValue;
 
-            uint paramValue1;
-            uint.TryParse(parameters[1].Trim(), out paramValue1);
-            FlashLen = paramValue1;
+            uint flashLen;
+            uint.TryParse(parameters[1].Trim(), out flashLen);
+            FlashLen = flashLen;
         }
 
         public uint FlashAppStart { get; set; }
@@ -284,9 +284,9 @@ namespace CmdSetApi.Bootloader
 
             StatusByte = new StatusByteBF(flashunlocked, flasherror, keepinboot, flashinprogress);
             
-            int paramValue2;
-            int.TryParse(parameters[2].Trim(), out paramValue2);
-            BootType = paramValue2;
+            int bootType;
+            int.TryParse(parameters[2].Trim(), out bootType);
+            BootType = bootType;
         }
 
         public uint SpecialKey { get; set; }
@@ -447,9 +447,9 @@ namespace CmdSetApi.Bootloader
             int.TryParse(parameters[0].Trim(), out paramValue);
             CommandResult = paramValue;
 
-            uint paramValue1;
-            uint.TryParse(parameters[1].Trim(), out paramValue1);
-            AccessKey = paramValue1;
+            uint accessKey;
+            uint.TryParse(parameters[1].Trim(), out accessKey);
+            AccessKey = accessKey;
         }
 
         public int CommandResult { get; set; }

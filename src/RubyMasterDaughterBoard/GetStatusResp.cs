@@ -54,17 +54,17 @@ namespace CmdSetApi.RubyMasterDaughterBoard
             int.TryParse(parameters[0].Trim(), out res);
             Amplitude = res;
 
-            uint res2;
-            uint.TryParse(parameters[1].Trim(), out res2);
-            Freq = res2;
+            uint freq;
+            uint.TryParse(parameters[1].Trim(), out freq);
+            Freq = freq;
 
-            uint res3;
-            uint.TryParse(parameters[2].Trim(), out res3);
-            OscillationCount = res3;
+            uint oscillationCount;
+            uint.TryParse(parameters[2].Trim(), out oscillationCount);
+            OscillationCount = oscillationCount;
 
-            int res4;
-            int.TryParse(parameters[3].Trim(), out res4);
-            gTorque = res4;
+            int gTorque;
+            int.TryParse(parameters[3].Trim(), out gTorque);
+            this.gTorque = gTorque;
         }
 
         public int Amplitude { get; set; }

@@ -54,17 +54,17 @@ namespace CmdSetApi.RubyServo
         /// </summary>
         public GetTempEquilibTolResp(List<string> parameters)
         {
-            uint val0 = 0;
-            UInt32.TryParse(parameters[0].Trim(), out val0);
-            RTempEquilibTime = val0;
+            uint rTempEquilibTime = 0;
+            UInt32.TryParse(parameters[0].Trim(), out rTempEquilibTime);
+            RTempEquilibTime = rTempEquilibTime;
 
-            int val1 = 0;
-            int.TryParse(parameters[1].Trim(), out val1);
-            RTempEquilibTolLower = val1;
+            int rTempEquilibTolLower = 0;
+            int.TryParse(parameters[1].Trim(), out rTempEquilibTolLower);
+            RTempEquilibTolLower = rTempEquilibTolLower;
 
-            int val2 = 0;
-            int.TryParse(parameters[2].Trim(), out val2);
-            RTempEquilibTolUpper = val2;
+            int rTempEquilibTolUpper = 0;
+            int.TryParse(parameters[2].Trim(), out rTempEquilibTolUpper);
+            RTempEquilibTolUpper = rTempEquilibTolUpper;
         }
 
         /// <summary>

@@ -43,13 +43,13 @@ namespace CmdSetApi.RubyServo
         /// </summary>
         public GetTempOffsetCalPtResp(List<string> parameters)
         {
-            int val0 = 0;
-            int.TryParse(parameters[0].Trim(), out val0);
-            RTargetTemp = val0;
+            int rTargetTemp = 0;
+            int.TryParse(parameters[0].Trim(), out rTargetTemp);
+            RTargetTemp = rTargetTemp;
 
-            int val1 = 0;
-            int.TryParse(parameters[1].Trim(), out val1);
-            SetPtOffsetThou = val1;
+            int setPtOffsetThou = 0;
+            int.TryParse(parameters[1].Trim(), out setPtOffsetThou);
+            SetPtOffsetThou = setPtOffsetThou;
         }
 
         public int RTargetTemp

@@ -53,17 +53,17 @@ namespace CmdSetApi.RubyServo
         /// </summary>
         public GetTempOffsetResp(List<string> parameters)
         {
-            int val0 = 0;
-            int.TryParse(parameters[0].Trim(), out val0);
-            IsTempCaled = val0;
+            int isTempCaled = 0;
+            int.TryParse(parameters[0].Trim(), out isTempCaled);
+            IsTempCaled = isTempCaled;
 
-            int val1 = 0;
-            int.TryParse(parameters[1].Trim(), out val1);
-            RTargetTemp = val1;
+            int rTargetTemp = 0;
+            int.TryParse(parameters[1].Trim(), out rTargetTemp);
+            RTargetTemp = rTargetTemp;
 
-            int val2 = 0;
-            int.TryParse(parameters[2].Trim(), out val2);
-            SetPtOffsetThou = val2;
+            int setPtOffsetThou = 0;
+            int.TryParse(parameters[2].Trim(), out setPtOffsetThou);
+            SetPtOffsetThou = setPtOffsetThou;
         }
 
         /// <summary>

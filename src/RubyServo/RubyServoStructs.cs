@@ -251,8 +251,8 @@ namespace CmdSetApi.RubyServo
         {
             // In the serial form the first field is read by position. An empty list throws
             // ArgumentOutOfRangeException.
-            Int32.TryParse(parameters[0].Trim(), out int x0);
-            CBusMinAckDel = x0;
+            Int32.TryParse(parameters[0].Trim(), out int cBusMinAckDel);
+            CBusMinAckDel = cBusMinAckDel;
         }
                             public Int32 CBusMinAckDel { get; set; }
 
@@ -302,8 +302,8 @@ namespace CmdSetApi.RubyServo
 
         public GetGapSMStateResp(List<string> parameters)
         {
-            Int32.TryParse(parameters[0].Trim(), out int x0);
-            GapState = x0;
+            Int32.TryParse(parameters[0].Trim(), out int gapState);
+            GapState = gapState;
         }
                             public Int32 GapState { get; set; }
 
@@ -358,10 +358,10 @@ namespace CmdSetApi.RubyServo
         /// </summary>
         public GetGapZeroStatusResp(List<string> parameters)
         {
-            Int32.TryParse(parameters[0].Trim(), out int x0);
-            GapZeroSetTemp = x0;
-            Int32.TryParse(parameters[1].Trim(), out int x1);
-            WasGapZeroed = x1;
+            Int32.TryParse(parameters[0].Trim(), out int gapZeroSetTemp);
+            GapZeroSetTemp = gapZeroSetTemp;
+            Int32.TryParse(parameters[1].Trim(), out int wasGapZeroed);
+            WasGapZeroed = wasGapZeroed;
         }
                             public Int32 GapZeroSetTemp { get; set; }
                             public Int32 WasGapZeroed { get; set; }
@@ -419,10 +419,10 @@ namespace CmdSetApi.RubyServo
         /// </summary>
         public GetMemoryInfoResp(List<string> parameters)
         {
-            UInt32.TryParse(parameters[0].Trim(), out uint x0);
-            MemFreeHeap = x0;
-            UInt32.TryParse(parameters[1].Trim(), out uint x1);
-            MemMinFreeHeap = x1;
+            UInt32.TryParse(parameters[0].Trim(), out uint memFreeHeap);
+            MemFreeHeap = memFreeHeap;
+            UInt32.TryParse(parameters[1].Trim(), out uint memMinFreeHeap);
+            MemMinFreeHeap = memMinFreeHeap;
         }
                             public UInt32 MemFreeHeap { get; set; }
                             public UInt32 MemMinFreeHeap { get; set; }
@@ -491,12 +491,12 @@ namespace CmdSetApi.RubyServo
         /// </summary>
         public GetNForceInfoResp(List<string> parameters)
         {
-            Int32.TryParse(parameters[0].Trim(), out int x0);
-            currNForce = x0;
-            UInt32.TryParse(parameters[1].Trim(), out uint x1);
-            currSysTime = x1;
-            UInt32.TryParse(parameters[2].Trim(), out uint x2);
-            lastNForceUpdate = x2;
+            Int32.TryParse(parameters[0].Trim(), out int currNForce);
+            this.currNForce = currNForce;
+            UInt32.TryParse(parameters[1].Trim(), out uint currSysTime);
+            this.currSysTime = currSysTime;
+            UInt32.TryParse(parameters[2].Trim(), out uint lastNForceUpdate);
+            this.lastNForceUpdate = lastNForceUpdate;
         }
                             public Int32 currNForce { get; set; }
                             public UInt32 currSysTime { get; set; }
@@ -564,12 +564,12 @@ namespace CmdSetApi.RubyServo
         /// </summary>
         public GetPidGainResp(List<string> parameters)
         {
-            Int32.TryParse(parameters[0].Trim(), out int x0);
-            respPidGainP = x0;
-            Int32.TryParse(parameters[1].Trim(), out int x1);
-            respPidGainI = x1;
-            Int32.TryParse(parameters[2].Trim(), out int x2);
-            respPidGainD = x2;
+            Int32.TryParse(parameters[0].Trim(), out int respPidGainP);
+            this.respPidGainP = respPidGainP;
+            Int32.TryParse(parameters[1].Trim(), out int respPidGainI);
+            this.respPidGainI = respPidGainI;
+            Int32.TryParse(parameters[2].Trim(), out int respPidGainD);
+            this.respPidGainD = respPidGainD;
         }
                             public Int32 respPidGainP { get; set; }
                             public Int32 respPidGainI { get; set; }
@@ -624,8 +624,8 @@ namespace CmdSetApi.RubyServo
 
         public GetPwmValueResp(List<string> parameters)
         {
-            Int32.TryParse(parameters[0].Trim(), out int x0);
-            respPwmValue = x0;
+            Int32.TryParse(parameters[0].Trim(), out int respPwmValue);
+            this.respPwmValue = respPwmValue;
         }
                             public Int32 respPwmValue { get; set; }
 
@@ -692,16 +692,16 @@ namespace CmdSetApi.RubyServo
         /// </summary>
         public GetRawTemperaturesResp(List<string> parameters)
         {
-            Int32.TryParse(parameters[0].Trim(), out int x0);
-            RawTempAmbient = x0;
-            Int32.TryParse(parameters[1].Trim(), out int x1);
-            RawTempBlock = x1;
-            Int32.TryParse(parameters[2].Trim(), out int x2);
-            RawTempClamshell = x2;
-            Int32.TryParse(parameters[3].Trim(), out int x3);
-            RawTempSample = x3;
-            Int32.TryParse(parameters[4].Trim(), out int x4);
-            LastAppliedSampOffset = x4;
+            Int32.TryParse(parameters[0].Trim(), out int rawTempAmbient);
+            RawTempAmbient = rawTempAmbient;
+            Int32.TryParse(parameters[1].Trim(), out int rawTempBlock);
+            RawTempBlock = rawTempBlock;
+            Int32.TryParse(parameters[2].Trim(), out int rawTempClamshell);
+            RawTempClamshell = rawTempClamshell;
+            Int32.TryParse(parameters[3].Trim(), out int rawTempSample);
+            RawTempSample = rawTempSample;
+            Int32.TryParse(parameters[4].Trim(), out int lastAppliedSampOffset);
+            LastAppliedSampOffset = lastAppliedSampOffset;
         }
                             public Int32 RawTempAmbient { get; set; }
                             public Int32 RawTempBlock { get; set; }

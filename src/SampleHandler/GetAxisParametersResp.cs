@@ -52,65 +52,65 @@ namespace CmdSetApi.SampleHandler
 
                 if (p.Name.Equals("HomeOffset"))
                 {
-                    int i2;
-                    Int32.TryParse(p.Value, out i2);
+                    int homeOffset;
+                    Int32.TryParse(p.Value, out homeOffset);
 
-                    HomeOffset = i2;
+                    HomeOffset = homeOffset;
                     continue;
                 }
 
                 if (p.Name.Equals("HomeVelocity"))
                 {
-                    int i3;
-                    Int32.TryParse(p.Value, out i3);
+                    int homeVelocity;
+                    Int32.TryParse(p.Value, out homeVelocity);
 
-                    HomeVelocity = i3;
+                    HomeVelocity = homeVelocity;
                     continue;
                 }
 
                 if (p.Name.Equals("IdleCurrent"))
                 {
-                    int i4;
-                    Int32.TryParse(p.Value, out i4);
+                    int idleCurrent;
+                    Int32.TryParse(p.Value, out idleCurrent);
 
-                    IdleCurrent = i4;
+                    IdleCurrent = idleCurrent;
                     continue;
                 }
 
                 if (p.Name.Equals("WeakCurrent"))
                 {
-                    int i5;
-                    Int32.TryParse(p.Value, out i5);
+                    int weakCurrent;
+                    Int32.TryParse(p.Value, out weakCurrent);
 
-                    WeakCurrent = i5;
+                    WeakCurrent = weakCurrent;
                     continue;
                 }
 
                 if (p.Name.Equals("StrongCurrent"))
                 {
-                    int i5;
-                    Int32.TryParse(p.Value, out i5);
+                    int strongCurrent;
+                    Int32.TryParse(p.Value, out strongCurrent);
 
-                    StrongCurrent = i5;
+                    StrongCurrent = strongCurrent;
                     continue;
                 }
 
                 if (p.Name.Equals("MaxVelocity"))
                 {
-                    UInt32 i6;
+                    UInt32 maxVelocity;
                     // Parsed unsigned, so a negative or non-numeric value becomes 0.
-                    UInt32.TryParse(p.Value, out i6);
+                    UInt32.TryParse(p.Value, out maxVelocity);
 
-                    MaxVelocity = i6;
+                    MaxVelocity = maxVelocity;
                     continue;
                 }
 
                 if (p.Name.Equals("MaxAcceleration"))
                 {
-                    UInt32 i7;
-                    UInt32.TryParse(p.Value, out i7);
+                    UInt32 maxAcceleration;
+                    UInt32.TryParse(p.Value, out maxAcceleration);
 
-                    MaxAcceleration = i7;
+                    MaxAcceleration = maxAcceleration;
                     continue;
                 }
 
@@ -137,33 +137,33 @@ namespace CmdSetApi.SampleHandler
 
             AxisOptions = new AxisOptionsBF(homeHardstop, centerhomeflag, incrementCw, microstepping0, microstepping1, microstepping2);
 
-            int i2;
-            Int32.TryParse(parameters[1].Trim(), out i2);
-            HomeOffset = i2;
+            int homeOffset;
+            Int32.TryParse(parameters[1].Trim(), out homeOffset);
+            HomeOffset = homeOffset;
 
-            int i3;
-            Int32.TryParse(parameters[2].Trim(), out i3);
-            HomeVelocity = i3;
+            int homeVelocity;
+            Int32.TryParse(parameters[2].Trim(), out homeVelocity);
+            HomeVelocity = homeVelocity;
 
-            int i4;
-            Int32.TryParse(parameters[3].Trim(), out i4);
-            IdleCurrent = i4;
+            int idleCurrent;
+            Int32.TryParse(parameters[3].Trim(), out idleCurrent);
+            IdleCurrent = idleCurrent;
 
-            int i5;
-            Int32.TryParse(parameters[4].Trim(), out i5);
-            WeakCurrent = i5;
+            int weakCurrent;
+            Int32.TryParse(parameters[4].Trim(), out weakCurrent);
+            WeakCurrent = weakCurrent;
 
-            int i6;
-            Int32.TryParse(parameters[5].Trim(), out i6);
-            StrongCurrent = i6;
+            int strongCurrent;
+            Int32.TryParse(parameters[5].Trim(), out strongCurrent);
+            StrongCurrent = strongCurrent;
 
-            uint i7;
-            UInt32.TryParse(parameters[6].Trim(), out i7);
-            MaxVelocity = i7;
+            uint maxVelocity;
+            UInt32.TryParse(parameters[6].Trim(), out maxVelocity);
+            MaxVelocity = maxVelocity;
 
-            uint i8;
-            UInt32.TryParse(parameters[7].Trim(), out i8);
-            MaxAcceleration = i8;
+            uint maxAcceleration;
+            UInt32.TryParse(parameters[7].Trim(), out maxAcceleration);
+            MaxAcceleration = maxAcceleration;
         }
 
         public AxisOptionsBF AxisOptions { get; set; }

@@ -190,17 +190,17 @@ namespace CmdSetApi.SampleHandler
             Int32.TryParse(parameters[0].Trim(), out i);
             PreHeatTemp = i;
 
-            int i2;
-            Int32.TryParse(parameters[1].Trim(), out i2);
-            Stability = i2;
+            int stability;
+            Int32.TryParse(parameters[1].Trim(), out stability);
+            Stability = stability;
 
-            int i3;
-            Int32.TryParse(parameters[2].Trim(), out i3);
-            TargetTemp = i3;
+            int targetTemp;
+            Int32.TryParse(parameters[2].Trim(), out targetTemp);
+            TargetTemp = targetTemp;
 
-            int i4;
-            Int32.TryParse(parameters[3].Trim(), out i4);
-            PosTrans = i4;
+            int posTrans;
+            Int32.TryParse(parameters[3].Trim(), out posTrans);
+            PosTrans = posTrans;
 
             // Parsed as base 16 with Convert, so unlike the TryParse fields a malformed value
             // throws FormatException rather than becoming 0. Example: "4C" gives 76, setting
@@ -215,9 +215,9 @@ namespace CmdSetApi.SampleHandler
             bool inHomePosition = ((temp >> 7) & 1) == 1;
             StatTrans = new StatTransBF(axisError, homingError, isInstalled, isMotorized, isMoving, hasHomed, inHomePosition);
 
-            int i5;
-            Int32.TryParse(parameters[5].Trim(), out i5);
-            PosHeat = i5;
+            int posHeat;
+            Int32.TryParse(parameters[5].Trim(), out posHeat);
+            PosHeat = posHeat;
 
             // Heating status is read as hex too; a malformed value throws.
             int temp2 = Convert.ToInt32(parameters[6].Trim(), 16);
@@ -230,9 +230,9 @@ namespace CmdSetApi.SampleHandler
             bool inHomePosition2 = ((temp2 >> 7) & 1) == 1;
             StatHeat = new StatHeatBF(axisError2, homingError2, isInstalled2, isMotorized2, isMoving2, hasHomed2, inHomePosition2);
 
-            int i6;
-            Int32.TryParse(parameters[7].Trim(), out i6);
-            PosElv = i6;
+            int posElv;
+            Int32.TryParse(parameters[7].Trim(), out posElv);
+            PosElv = posElv;
 
             // Elevation status is read as hex too; a malformed value throws.
             int temp3 = Convert.ToInt32(parameters[8].Trim(), 16);
@@ -245,9 +245,9 @@ namespace CmdSetApi.SampleHandler
             bool inHomePosition3 = ((temp3 >> 7) & 1) == 1;
             StatElv = new StatElvBF(axisError3, homingError3, isInstalled3, isMotorized3, isMoving3, hasHomed3, inHomePosition3);
 
-            int i7;
-            Int32.TryParse(parameters[9].Trim(), out i7);
-            PosRot = i7;
+            int posRot;
+            Int32.TryParse(parameters[9].Trim(), out posRot);
+            PosRot = posRot;
 
             int i8;
             // Rotation status is read as hex too; a malformed value throws.
@@ -261,9 +261,9 @@ namespace CmdSetApi.SampleHandler
             bool inHomePosition4 = ((i8 >> 7) & 1) == 1;
             StatRotate = new StatRotateBF(axisError4, homingError4, isInstalled4, isMotorized4, isMoving4, hasHomed4, inHomePosition4);
 
-            int i9;
-            Int32.TryParse(parameters[11].Trim(), out i9);
-            SamplePres = i9;
+            int samplePres;
+            Int32.TryParse(parameters[11].Trim(), out samplePres);
+            SamplePres = samplePres;
 
             int i10;
             // Parsed as decimal; only bit 0 sets Preheatinstalled.

@@ -54,14 +54,14 @@ namespace CmdSetApi.ViscTubeController
         /// </summary>
         public ApplyRunTimeTripsResp(List<string> parameters)
         {
-            int.TryParse(parameters[0].Trim(), out int val1);
-            Sensor0AbsTrip = val1;
-            int.TryParse(parameters[1].Trim(), out int val2);
-            Sensor1AbsTrip = val2;
-            int.TryParse(parameters[2].Trim(), out int val3);
-            Sensor2AbsTrip = val3;
-            int.TryParse(parameters[3].Trim(), out int val4);
-            Sensor3AbsTrip = val4;
+            int.TryParse(parameters[0].Trim(), out int sensor0AbsTrip);
+            Sensor0AbsTrip = sensor0AbsTrip;
+            int.TryParse(parameters[1].Trim(), out int sensor1AbsTrip);
+            Sensor1AbsTrip = sensor1AbsTrip;
+            int.TryParse(parameters[2].Trim(), out int sensor2AbsTrip);
+            Sensor2AbsTrip = sensor2AbsTrip;
+            int.TryParse(parameters[3].Trim(), out int sensor3AbsTrip);
+            Sensor3AbsTrip = sensor3AbsTrip;
         }
 
         /// <summary>
@@ -154,14 +154,14 @@ namespace CmdSetApi.ViscTubeController
         /// </summary>
         public ApplyTripDeltaResp(List<string> parameters)
         {
-            int.TryParse(parameters[0].Trim(), out int val1);
-            Sensor0AbsTrip = val1;
-            int.TryParse(parameters[1].Trim(), out int val2);
-            Sensor1AbsTrip = val2;
-            int.TryParse(parameters[2].Trim(), out int val3);
-            Sensor2AbsTrip = val3;
-            int.TryParse(parameters[3].Trim(), out int val4);
-            Sensor3AbsTrip = val4;
+            int.TryParse(parameters[0].Trim(), out int sensor0AbsTrip);
+            Sensor0AbsTrip = sensor0AbsTrip;
+            int.TryParse(parameters[1].Trim(), out int sensor1AbsTrip);
+            Sensor1AbsTrip = sensor1AbsTrip;
+            int.TryParse(parameters[2].Trim(), out int sensor2AbsTrip);
+            Sensor2AbsTrip = sensor2AbsTrip;
+            int.TryParse(parameters[3].Trim(), out int sensor3AbsTrip);
+            Sensor3AbsTrip = sensor3AbsTrip;
         }
 
         /// <summary>
@@ -251,14 +251,14 @@ namespace CmdSetApi.ViscTubeController
         /// </summary>
         public GetBoardInfoResp(List<string> parameters)
         {
-            int.TryParse(parameters[0].Trim(), out int val1);
-            BoardType = val1;
-            int.TryParse(parameters[1].Trim(), out int val2);
-            BoardRev = val2;
-            int.TryParse(parameters[2].Trim(), out int val3);
-            BoardFWVersion = val3;
-            int.TryParse(parameters[3].Trim(), out int val4);
-            BoardSN = val4;
+            int.TryParse(parameters[0].Trim(), out int boardType);
+            BoardType = boardType;
+            int.TryParse(parameters[1].Trim(), out int boardRev);
+            BoardRev = boardRev;
+            int.TryParse(parameters[2].Trim(), out int boardFWVersion);
+            BoardFWVersion = boardFWVersion;
+            int.TryParse(parameters[3].Trim(), out int boardSN);
+            BoardSN = boardSN;
         }
 
         /// <summary>
@@ -325,8 +325,8 @@ namespace CmdSetApi.ViscTubeController
         public GetCBusMaxFreqResp(List<string> parameters)
         {
             // An empty list throws.
-            uint.TryParse(parameters[0].Trim(), out uint val1);
-            CBusMaxFrequency = val1;
+            uint.TryParse(parameters[0].Trim(), out uint cBusMaxFrequency);
+            CBusMaxFrequency = cBusMaxFrequency;
         }
 
         /// <summary>
@@ -378,8 +378,8 @@ namespace CmdSetApi.ViscTubeController
         public GetCBusMinAckDelayResp(List<string> parameters)
         {
             // An empty list throws.
-            int.TryParse(parameters[0].Trim(), out int val1);
-            CBusMinAckDel = val1;
+            int.TryParse(parameters[0].Trim(), out int cBusMinAckDel);
+            CBusMinAckDel = cBusMinAckDel;
         }
 
         public Int64 GetValue(string type)
@@ -428,8 +428,8 @@ namespace CmdSetApi.ViscTubeController
         public GetCBusVerResp(List<string> parameters)
         {
             // An empty list throws.
-            int.TryParse(parameters[0].Trim(), out int val1);
-            CBusVersion = val1;
+            int.TryParse(parameters[0].Trim(), out int cBusVersion);
+            CBusVersion = cBusVersion;
         }
 
         public Int64 GetValue(string type)
@@ -550,30 +550,30 @@ namespace CmdSetApi.ViscTubeController
         /// </summary>
         public GetDetailedStatusResp(List<string> parameters)
         {
-            int.TryParse(parameters[0].Trim(), out int val1);
-            Sensor0Current = val1;
-            int.TryParse(parameters[1].Trim(), out int val2);
-            Sensor0Volt = val2;
-            int.TryParse(parameters[2].Trim(), out int val3);
-            Sensor0Power = val3;
-            int.TryParse(parameters[3].Trim(), out int val4);
-            Sensor1Current = val4;
-            int.TryParse(parameters[4].Trim(), out int val5);
-            Sensor1Volt = val5;
-            int.TryParse(parameters[5].Trim(), out int val6);
-            Sensor1Power = val6;
-            int.TryParse(parameters[6].Trim(), out int val7);
-            Sensor2Current = val7;
-            int.TryParse(parameters[7].Trim(), out int val8);
-            Sensor2Volt = val8;
-            int.TryParse(parameters[8].Trim(), out int val9);
-            Sensor2Power = val9;
-            int.TryParse(parameters[9].Trim(), out int val10);
-            Sensor3Current = val10;
-            int.TryParse(parameters[10].Trim(), out int val11);
-            Sensor3Volt = val11; 
-            int.TryParse(parameters[11].Trim(), out int val12);
-            Sensor3Power = val12; 
+            int.TryParse(parameters[0].Trim(), out int sensor0Current);
+            Sensor0Current = sensor0Current;
+            int.TryParse(parameters[1].Trim(), out int sensor0Volt);
+            Sensor0Volt = sensor0Volt;
+            int.TryParse(parameters[2].Trim(), out int sensor0Power);
+            Sensor0Power = sensor0Power;
+            int.TryParse(parameters[3].Trim(), out int sensor1Current);
+            Sensor1Current = sensor1Current;
+            int.TryParse(parameters[4].Trim(), out int sensor1Volt);
+            Sensor1Volt = sensor1Volt;
+            int.TryParse(parameters[5].Trim(), out int sensor1Power);
+            Sensor1Power = sensor1Power;
+            int.TryParse(parameters[6].Trim(), out int sensor2Current);
+            Sensor2Current = sensor2Current;
+            int.TryParse(parameters[7].Trim(), out int sensor2Volt);
+            Sensor2Volt = sensor2Volt;
+            int.TryParse(parameters[8].Trim(), out int sensor2Power);
+            Sensor2Power = sensor2Power;
+            int.TryParse(parameters[9].Trim(), out int sensor3Current);
+            Sensor3Current = sensor3Current;
+            int.TryParse(parameters[10].Trim(), out int sensor3Volt);
+            Sensor3Volt = sensor3Volt; 
+            int.TryParse(parameters[11].Trim(), out int sensor3Power);
+            Sensor3Power = sensor3Power; 
         }
 
         /// <summary>
